@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class birdSystem : MonoBehaviour {
+
+	int rand;
+	int rand1;
+
+	public GameObject birds;
+
+	public Transform[] startPosition;
+
+	// Use this for initialization
+	void Start () {
+		InvokeRepeating("birdsFly", 1, 120);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Starts a flock at one of 16 points and aims it at a point in the other half. Indices 0 to 7
+	/// and 8 to 15 form the two groups, so startPosition needs 16 entries.
+	/// </summary>
+	void birdsFly() {
+		rand = Random.Range(0, 16);
+
+		birds.transform.position = startPosition[rand].position;
+
+		birds.particleSystem.Emit(Random.Range(15, 50));
+
+		if (rand > 7) {
+			rand1 = Random.Range(0, 8);
+		} else {
+			rand1 = Random.Range(8, 16);
+		}
+
+		birds.transform.LookAt(startPosition[rand1].transform);
+	}
+}

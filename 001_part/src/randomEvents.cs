@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, so adding it changes nothing.
+/// </summary>
+public class randomEvents : MonoBehaviour {
+}
