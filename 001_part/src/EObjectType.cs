@@ -1,0 +1,8 @@
+/// <summary>
+/// What kind of definition a CObjectBase holds.
+/// </summary>
+public enum EObjectType
+{
+	Product,
+	Program
+}

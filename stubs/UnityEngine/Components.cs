@@ -1,0 +1,380 @@
+// Stand-in for the engine's built-in components and assets: Renderer, Material, Shader, Texture2D,
+// Animation (clips with a name and length; Play and Stop keep state), AudioSource, AudioClip,
+// AudioListener, Rigidbody (forces change velocity), colliders (OnTriggerEnter when bounds start to
+// overlap), Camera, Light, ParticleSystem, GUITexture, GUIText. They keep the values set on them and
+// draw, play and simulate nothing more.
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Texture : Object
+	{
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+	}
+
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+	/// <summary>A blank placeholder picture whose pixels can be set and read.</summary>
+	public class Texture2D : Texture
+	{
+		Color[] pixels;
+
+		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+		{
+			this.width = width; this.height = height;
+			pixels = new Color[width * height];
+		}
+
+		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
+		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
+		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
+		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
+		public void Apply() { }
+	}
+
+	public class Material : Object
+	{
+		public Shader shader;
+		public Color color = Color.white;
+		public Texture mainTexture;
+
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
+
+		/// <summary>Sets the main colour ("_Color"); the placeholder has no other.</summary>
+		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
+
+		/// <summary>Sets the main texture ("_MainTex"); the placeholder has no other.</summary>
+		public void SetTexture(string property, Texture value) { if (property == "_MainTex") mainTexture = value; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material instance;
+		public Material sharedMaterial;
+
+		/// <summary>The renderer's own copy of its shared material, made on first use.</summary>
+		public Material material
+		{
+			get
+			{
+				if (instance == null) instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material(Shader.Find("Diffuse"));
+				return instance;
+			}
+			set { instance = value; }
+		}
+
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public class AnimationClip : Object
+	{
+		public float length;
+		public WrapMode wrapMode;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public AnimationClip clip;
+		public float time, speed = 1f;
+		public WrapMode wrapMode;
+		public bool enabled;
+		public float length { get { return clip.length; } }
+		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
+	}
+
+	/// <summary>Plays clips in time: a clip that does not loop stops at its end.</summary>
+	public class Animation : Behaviour, IEnumerable
+	{
+		public AnimationClip clip;
+		public List<AnimationClip> clips = new List<AnimationClip>();
+		public bool playAutomatically = true;
+		public WrapMode wrapMode;
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationClip c = GetClip(name);
+				if (c == null) return null;
+				if (!states.TryGetValue(name, out AnimationState s))
+					states[name] = s = new AnimationState { name = name, clip = c, wrapMode = c.wrapMode != WrapMode.Default ? c.wrapMode : wrapMode };
+				return s;
+			}
+		}
+
+		public void AddClip(AnimationClip c, string name) { c.name = name; clips.Add(c); if (clip == null) clip = c; }
+
+		public AnimationClip GetClip(string name)
+		{
+			return clips.FirstOrDefault(c => c.name == name) ?? (clip != null && clip.name == name ? clip : null);
+		}
+
+		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
+		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
+
+		public bool Play() { return clip != null && Play(clip.name); }
+
+		public bool Play(string name)
+		{
+			AnimationState s = this[name];
+			if (s == null) return false;
+			foreach (AnimationState other in states.Values) if (other != s) other.enabled = false;
+			s.enabled = true;
+			return true;
+		}
+
+		public bool Play(PlayMode mode) { return Play(); }
+
+		public void CrossFade(string name) { Play(name); }
+
+		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
+
+		public void Stop(string name) { if (states.TryGetValue(name, out AnimationState s)) { s.enabled = false; s.time = 0; } }
+
+		public void Sample() { }
+
+		public IEnumerator GetEnumerator() { return clips.Select(c => this[c.name]).ToList().GetEnumerator(); }
+
+		internal static void StepAll()
+		{
+			foreach (Animation a in Object.FindObjectsOfType(typeof(Animation)).Cast<Animation>())
+				foreach (AnimationState s in a.states.Values.Where(s => s.enabled))
+				{
+					s.time += Time.deltaTime * s.speed;
+					bool once = s.wrapMode != WrapMode.Loop && s.wrapMode != WrapMode.PingPong && s.wrapMode != WrapMode.ClampForever;
+					if (once && (s.time > s.length || s.time < 0)) { s.enabled = false; s.time = 0; }
+				}
+		}
+	}
+
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f, pitch = 1f;
+		public bool loop, mute, playOnAwake = true;
+		public float time;
+		public bool isPlaying { get; private set; }
+
+		public void Play() { isPlaying = true; time = 0; }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c) { }
+		public void PlayOneShot(AudioClip c, float volume) { }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1f, drag, angularDrag = 0.05f;
+		public bool useGravity = true, isKinematic;
+
+		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+
+		public void AddForce(Vector3 force, ForceMode mode)
+		{
+			if (mode == ForceMode.Force) velocity += force / mass * Time.fixedDeltaTime;
+			else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
+			else if (mode == ForceMode.Impulse) velocity += force / mass;
+			else velocity += force;
+		}
+
+		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force, ForceMode.Force); }
+		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
+
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force, ForceMode.Force); }
+		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
+
+		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(transform.lossyScale, size)); } }
+	}
+
+	public class BoxCollider : Collider { }
+
+	public class SphereCollider : Collider
+	{
+		public float radius { get { return size.x / 2f; } set { size = Vector3.one * value * 2f; } }
+	}
+
+	public class MeshCollider : Collider { }
+
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public Vector3 point;
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+
+	/// <summary>Moves the rigidbodies by their velocity and raises OnTriggerEnter on both objects when two
+	/// colliders' bounds start to overlap.</summary>
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		internal static void Step()
+		{
+			float dt = Time.fixedDeltaTime;
+			foreach (Rigidbody body in Object.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>())
+			{
+				if (body.isKinematic) continue;
+				if (body.useGravity) body.velocity += gravity * dt;
+				body.velocity *= Mathf.Clamp01(1f - body.drag * dt);
+				body.transform.position += body.velocity * dt;
+				body.transform.rotation = Quaternion.Euler(body.angularVelocity * Mathf.Rad2Deg * dt) * body.transform.rotation;
+			}
+			Collider[] colliders = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToArray();
+			var now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < colliders.Length; i++)
+				for (int j = i + 1; j < colliders.Length; j++)
+				{
+					Collider a = colliders[i], b = colliders[j];
+					if (!a.isTrigger && !b.isTrigger || !a.bounds.Intersects(b.bounds)) continue;
+					now.Add((a, b));
+					if (touching.Contains((a, b))) continue;
+					a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+					b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+				}
+			touching.Clear();
+			touching.UnionWith(now);
+		}
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public Color backgroundColor;
+
+		public static Camera main
+		{
+			get
+			{
+				return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
+			}
+		}
+
+		float aspect { get { return (float)Screen.width / Screen.height; } }
+		float halfHeight { get { return Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2f) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2f); } }
+
+		/// <summary>x and y from 0 to 1 across the view, z the distance in front of the camera.</summary>
+		public Vector3 WorldToViewportPoint(Vector3 p)
+		{
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			if (local.z == 0f) return new Vector3(0.5f, 0.5f, 0f);
+			return new Vector3(0.5f + local.x / (local.z * halfHeight * aspect * 2f), 0.5f + local.y / (local.z * halfHeight * 2f), local.z);
+		}
+
+		public Vector3 ViewportToWorldPoint(Vector3 v)
+		{
+			var local = new Vector3((v.x - 0.5f) * v.z * halfHeight * aspect * 2f, (v.y - 0.5f) * v.z * halfHeight * 2f, v.z);
+			return transform.position + transform.rotation * local;
+		}
+
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			Vector3 v = WorldToViewportPoint(p);
+			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
+		}
+
+		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
+	}
+
+	public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+
+	public enum LightType { Spot = 0, Directional = 1, Point = 2 }
+
+	public class Light : Behaviour
+	{
+		public LightShadows shadows;
+		public LightType type = LightType.Directional;
+		public float intensity = 1f, range = 10f;
+		public Color color = Color.white;
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool enableEmission = true, loop = true, playOnAwake = true;
+		public float emissionRate = 10f, startSpeed = 5f, startSize = 1f, startLifetime = 5f, duration = 5f;
+		public Color startColor = Color.white;
+		public int particleCount { get; private set; }
+		public bool isPlaying { get; private set; }
+
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Clear() { particleCount = 0; }
+		public void Emit(int count) { particleCount += count; }
+		public bool IsAlive() { return isPlaying || particleCount > 0; }
+	}
+
+	public class GUIElement : Behaviour
+	{
+		public Rect GetScreenRect() { return new Rect(transform.position.x * Screen.width, transform.position.y * Screen.height, 0, 0); }
+	}
+
+	public class GUITexture : GUIElement
+	{
+		public Texture texture;
+		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Rect pixelInset;
+
+		public new Rect GetScreenRect()
+		{
+			return new Rect(transform.position.x * Screen.width + pixelInset.x, transform.position.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
+		}
+	}
+
+	public class GUIText : GUIElement
+	{
+		public string text = "";
+		public Color color = Color.white;
+	}
+
+	public enum KeyCode
+	{
+		None, Backspace, Tab, Return, Escape, Space, Delete, UpArrow, DownArrow, RightArrow, LeftArrow,
+		Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12, LeftShift, RightShift, LeftControl, RightControl,
+		Mouse0, Mouse1, Mouse2
+	}
+}
