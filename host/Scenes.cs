@@ -70,13 +70,13 @@ namespace Host
 			GameObject menu = Panel("Menu", root, true);
 			var pause = menu.AddComponent<NGUIPauseManager>();
 			GameObject window = Panel("pauseWindow", menu, true);
-			Button("New game", window, pause, "OnNewGame");
-			Button("Load game", window, pause, "OnLoadGame");
-			Button("Settings", window, pause, "OnSettingsMenu");
-			Button("Credits", window, pause, "OnCreditsMenu");
-			Button("Exit", window, pause, "OnExitGame");
-			Button("Facebook", window, pause, "OnMenuFB");
-			Button("Twitter", window, pause, "OnMenuT");
+			Button("New game", window, Call(pause, "OnNewGame"));
+			Button("Load game", window, Call(pause, "OnLoadGame"));
+			Button("Settings", window, Call(pause, "OnSettingsMenu"));
+			Button("Credits", window, Call(pause, "OnCreditsMenu"));
+			Button("Exit", window, Call(pause, "OnExitGame"));
+			Button("Facebook", window, Call(pause, "OnMenuFB"));
+			Button("Twitter", window, Call(pause, "OnMenuT"));
 			GameObject options = OptionsWindow(menu, pause);
 			GameObject credits = Panel("creditsPanel", menu);
 			var creditsText = Add<getCredits>(Label("credits", credits).gameObject, "CreditsFile", Resources.Load("credits"));
@@ -88,7 +88,7 @@ namespace Host
 			UILabel changelogText = Label("changelogText", changelog);
 			var version = Add<newVersion>(Obj("newVersion", root), "changelog", changelog,
 				"changelogFile", Resources.Load("changelog"), "changelogT", changelogText);
-			Button("Close", changelog, version, "OnExitChangelog");
+			Button("Close", changelog, Call(version, "OnExitChangelog"));
 			UILabel versionLabel = Label("Version", root);
 			Add<versionText>(versionLabel.gameObject, "label", versionLabel);
 		}
@@ -103,10 +103,10 @@ namespace Host
 			{
 				GameObject row = Obj(names[i].ToLowerInvariant(), options);
 				labels[i] = Label("label_" + names[i].ToLowerInvariant(), row, i == 6 ? "OFF" : "");
-				Button(names[i], row, pause, names[i] + "Button");
+				Button(names[i], row, Call(pause, names[i] + "Button"));
 			}
-			Button("Apply", options, pause, "ApplyButton");
-			Button("Back", options, pause, "BackButton");
+			Button("Apply", options, Call(pause, "ApplyButton"));
+			Button("Back", options, Call(pause, "BackButton"));
 			Set(pause, "settingsLabel", labels);
 			return options;
 		}

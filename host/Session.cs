@@ -79,7 +79,7 @@ namespace Host
 				string before;
 				if (shown.TryGetValue(pair.Key, out before) && before == pair.Value) continue;
 				if (pair.Key.StartsWith("panel ")) { if (before != null || pair.Value == "shown") changes.AppendLine(pair.Value + ": " + pair.Key.Substring(6)); }
-				else if (pair.Key.StartsWith("label ")) { if (pair.Value.Length > 0 || before != null) changes.AppendLine(pair.Key.Substring(6) + ": " + Indent(pair.Value)); }
+				else if (pair.Key.StartsWith("label ")) { if (pair.Value.Trim().Length > 0 || before != null) changes.AppendLine(pair.Key.Substring(6) + ": " + Indent(pair.Value)); }
 				else if (before != null || pair.Value == "disabled") changes.AppendLine(pair.Key + " " + pair.Value);
 			}
 			shown.Clear();

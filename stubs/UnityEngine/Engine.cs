@@ -428,6 +428,27 @@ namespace UnityEngine
 			return value;
 		}
 
+		/// <summary>As the engine's serializer does, a script's serialized fields are never null: strings are
+		/// empty, arrays and lists empty, and serializable classes made.</summary>
+		internal static void FillSerializedFields(object target)
+		{
+			for (Type t = target.GetType(); t != null && t.Assembly.GetName().Name == "Assembly-CSharp"; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), true) || f.IsInitOnly || f.IsNotSerialized || f.GetValue(target) != null) continue;
+					Type type = f.FieldType;
+					if (type == typeof(string)) f.SetValue(target, "");
+					else if (type.IsArray && type.GetArrayRank() == 1) f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+					else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(type));
+					else if (type.IsClass && type.IsSerializable && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null && !typeof(Object).IsAssignableFrom(type))
+					{
+						object value = Activator.CreateInstance(type);
+						f.SetValue(target, value);
+						FillSerializedFields(value);
+					}
+				}
+		}
+
 		internal static Type FindType(string name)
 		{
 			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);

@@ -50,7 +50,7 @@ namespace UnityEngine
 			c.owner = this;
 			components.Add(c);
 			if (c is Transform t) transform = t;
-			if (c is MonoBehaviour mb) Engine.AddBehaviour(mb);
+			if (c is MonoBehaviour mb) { Engine.AddBehaviour(mb); Engine.FillSerializedFields(mb); }
 			return c;
 		}
 
