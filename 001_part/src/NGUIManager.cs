@@ -531,6 +531,7 @@ public class NGUIManager : MonoBehaviour {
 		GameState.instance.OnNegativeMoney();
 
 		GameState.instance.ResetOnNewTurn();
+		GameState.instance.UpdateBannedWorkersOnEndTurn();
 
 		RandomEventsManager.instance.GetRandomEvent();
 

@@ -475,7 +475,7 @@ public class RandomEventsManager : MonoBehaviour
 				{
 					//Effect Value 2
 					int minval = int.Parse(tempEffectTab.effect.Split('-')[0]);
-					int maxval = int.Parse(tempEffectTab.effect.Split('-')[0]);
+					int maxval = int.Parse(tempEffectTab.effect.Split('-')[1]);
 					string temp = UnityEngine.Random.Range(minval, maxval).ToString();
 					addData(temp, NGUIEventsPanel.instance.lable_effect[j]);
 					eventsToShow[i].answers[answerID].effects[j].text = eventsToShow[i].answers[answerID].effects[j].text.Replace("[X]",temp);
@@ -493,7 +493,7 @@ public class RandomEventsManager : MonoBehaviour
 				{// add effect value to dinamic label
 					
 					int minval = int.Parse(tempEffectTab.effect.Split('-')[0]);
-					int maxval = int.Parse(tempEffectTab.effect.Split('-')[0]);
+					int maxval = int.Parse(tempEffectTab.effect.Split('-')[1]);
 					string temp = UnityEngine.Random.Range(minval, maxval).ToString();
 					addData(temp, NGUIEventsPanel.instance.lable_effect[j]);
 					addData(temp, NGUIEventsPanel.instance.label_description);

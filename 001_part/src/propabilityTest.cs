@@ -28,7 +28,7 @@ public class propabilityTest : MonoBehaviour {
 		FileInfo theSourceFile = null;
 		// The lines are read from this file on disk, while Resources.Load below only decides
 		// whether loading goes on.
-		theSourceFile = new FileInfo(Application.dataPath + "/resources/events.txt");
+		theSourceFile = new FileInfo(Application.dataPath + "/Resources/events.txt");
 		
 		TextAsset asset = (TextAsset)Resources.Load(filename, typeof(TextAsset));				//wczytaj prefab zawieraj¹cy eventy
 		StreamReader reader = theSourceFile.OpenText();											//przypisz 
