@@ -2,12 +2,12 @@ using System;
 
 namespace Host
 {
-	/// <summary>`dotnet run --project host [-- SCENE]`: starts the game, then reads a command a line.</summary>
+	/// <summary>`dotnet run --project host [-- SCENE [SEED]]`: starts the game, then reads a command a line.</summary>
 	public static class Program
 	{
 		public static int Main(string[] args)
 		{
-			var session = new Session(args.Length > 0 ? args[0] : Scenes.First);
+			var session = new Session(args.Length > 0 ? args[0] : Scenes.First, args.Length > 1 ? int.Parse(args[1]) : (int?)null);
 			Console.Write(session.Screen());
 			string line;
 			while (!session.Quit && (line = Console.ReadLine()) != null)

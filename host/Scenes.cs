@@ -66,7 +66,7 @@ namespace Host
 			Obj("showMouse").AddComponent<showMouse>();
 			GameObject root = Obj("UI Root");
 			GameObject loadAnimation = Panel("loadAnimationMenu", root);
-			Label("label_loading", loadAnimation, "...");
+			Add<LocalizationRTM>(Label("label_loading", loadAnimation).gameObject, "key", "LOADING");
 			GameObject menu = Panel("Menu", root, true);
 			var pause = menu.AddComponent<NGUIPauseManager>();
 			GameObject window = Panel("pauseWindow", menu, true);

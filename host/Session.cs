@@ -14,9 +14,10 @@ namespace Host
 		readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 		string drawn = "";
 
-		public Session(string scene)
+		public Session(string scene, int? seed = null)
 		{
 			Engine.Reset();
+			if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
 			PlayerPrefs.Reload();
 			Engine.Output = line => output.AppendLine(line);
 			Scenes.Register();
@@ -121,6 +122,13 @@ namespace Host
 			{
 				UIButton button = go.GetComponent<UIButton>();
 				if (button != null && !button.isEnabled) { output.AppendLine(name + " is disabled"); return; }
+				GUITexture picture = go.GetComponent<GUITexture>();
+				if (picture != null)
+				{
+					Rect rect = picture.GetScreenRect();
+					Input.mousePosition = new Vector3(rect.x + rect.width / 2, rect.y + rect.height / 2, 0);
+					Input.PressMouseButton(0);
+				}
 				UICamera.lastHit = new RaycastHit { collider = go.GetComponent<Collider>(), point = go.transform.position };
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			});
@@ -131,6 +139,8 @@ namespace Host
 			GameObject go = Find(name, false);
 			if (go == null) { output.AppendLine("no object " + name); return; }
 			output.AppendLine(PathOf(go) + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position);
+			if (go.renderer != null) output.AppendLine("  colour " + (Color32)go.renderer.material.color);
+			if (go.animation != null) output.AppendLine("  animation " + (go.animation.isPlaying ? "playing" : "stopped"));
 			foreach (UILabel label in go.GetComponentsInChildren<UILabel>(true))
 				output.AppendLine("  " + PathOf(label.gameObject) + (label.gameObject.activeInHierarchy ? "" : " (hidden)") + ": " + Indent(label.text));
 		}

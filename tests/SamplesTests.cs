@@ -21,7 +21,7 @@ public class SamplesTests
 			string screen = game.Do("gui End turn");
 			string[] drawn = Tool().eventTable.Where(e => e.wylosowane).Select(e => e.nazwa).ToArray();
 			Assert.NotEmpty(drawn);
-			Assert.Contains("window \"turn summary\":\n    " + string.Join("\n    ", drawn) + "\n", screen.Replace("\r", ""));
+			Assert.Contains("window \"turn summary\":\n  " + string.Join("\n  ", drawn) + "\n", screen.Replace("\r", ""));
 			Assert.DoesNotContain("turn summary", game.Do("gui End turn"));
 			Assert.DoesNotContain(Tool().eventTable, e => e.wylosowane);
 			Assert.Contains("saved to file events.txt", game.Do("quit"));
@@ -42,7 +42,7 @@ public class SamplesTests
 			File.WriteAllLines(events, new[] { "sure 100", "never 0", "odd 3.5" });
 			Session game = Play.Start("samples");
 			Assert.Equal(3.5f, Tool().eventTable[2].wartosc);
-			Assert.Contains("window \"turn summary\":\n    sure\n    \n", game.Do("gui End turn").Replace("\r", ""));
+			Assert.Contains("window \"turn summary\":\n  sure\n  \n", game.Do("gui End turn").Replace("\r", ""));
 			Tool().resetPropability = true;
 			Assert.DoesNotContain("saved to file", game.Do("quit"));
 			Assert.Equal(new[] { "sure 20", "never 20", "odd 20" }, File.ReadAllLines(events));

@@ -1133,6 +1133,7 @@ public class GameState : MonoBehaviour
 						addNews(researches[researching[i].researchNumber], engineersJoined,
 						        researching[i].researchStartedTurn);
 						researches[researching[i].researchNumber].researchDone = true;
+						ResearchCompleted();
 						researching.RemoveAt(i);
 						i--;
 					}

@@ -1,8 +1,8 @@
 // Stand-in for the engine's built-in components and assets: Renderer, Material, Shader, Texture2D,
-// Animation (clips with a name and length; Play and Stop keep state), AudioSource, AudioClip,
-// AudioListener, Rigidbody (forces change velocity), colliders (OnTriggerEnter when bounds start to
-// overlap), Camera, Light, ParticleSystem, GUITexture, GUIText. They keep the values set on them and
-// draw, play and simulate nothing more.
+// Animation (clips with a name and length; Play and Stop keep state), AudioSource (its time runs while
+// it plays), AudioClip, AudioListener, Rigidbody (forces change velocity), colliders (OnTriggerEnter
+// when bounds start to overlap), Camera (perspective or orthographic), Light, ParticleSystem,
+// GUITexture, GUIText. They keep the values set on them and draw, play and simulate nothing more.
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -176,10 +176,13 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
 		public bool loop, mute, playOnAwake = true;
-		public float time;
+		float playedAt;
 		public bool isPlaying { get; private set; }
 
-		public void Play() { isPlaying = true; time = 0; }
+		/// <summary>Seconds played of the clip: game time since Play, up to the clip's length.</summary>
+		public float time { get { return isPlaying && clip != null ? Mathf.Min(Time.time - playedAt, clip.length) : 0f; } }
+
+		public void Play() { isPlaying = true; playedAt = Time.time; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { }
@@ -282,7 +285,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
+		public bool orthographic;
 		public Color backgroundColor;
 
 		public static Camera main
@@ -300,13 +304,15 @@ namespace UnityEngine
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			if (orthographic) return new Vector3(0.5f + local.x / (orthographicSize * aspect * 2f), 0.5f + local.y / (orthographicSize * 2f), local.z);
 			if (local.z == 0f) return new Vector3(0.5f, 0.5f, 0f);
 			return new Vector3(0.5f + local.x / (local.z * halfHeight * aspect * 2f), 0.5f + local.y / (local.z * halfHeight * 2f), local.z);
 		}
 
 		public Vector3 ViewportToWorldPoint(Vector3 v)
 		{
-			var local = new Vector3((v.x - 0.5f) * v.z * halfHeight * aspect * 2f, (v.y - 0.5f) * v.z * halfHeight * 2f, v.z);
+			float h = orthographic ? orthographicSize : v.z * halfHeight;
+			var local = new Vector3((v.x - 0.5f) * h * aspect * 2f, (v.y - 0.5f) * h * 2f, v.z);
 			return transform.position + transform.rotation * local;
 		}
 

@@ -152,10 +152,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 1920, height = 1080;
-		public static bool fullScreen = true;
-		public static bool showCursor = true;
-		public static bool lockCursor;
+		public static int width, height;
+		public static bool fullScreen, showCursor, lockCursor;
 		public static Resolution[] resolutions =
 		{
 			new Resolution { width = 1280, height = 720, refreshRate = 60 },
@@ -165,13 +163,15 @@ namespace UnityEngine
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+
+		internal static void Reset() { SetResolution(1920, 1080, true); showCursor = true; lockCursor = false; }
 	}
 
 	public static class QualitySettings
 	{
-		public static int antiAliasing;
-		public static int masterTextureLimit;
-		public static int vSyncCount = 1;
+		public static int antiAliasing, masterTextureLimit, vSyncCount;
+
+		internal static void Reset() { antiAliasing = 0; masterTextureLimit = 0; vSyncCount = 1; }
 	}
 
 	/// <summary>Kept in a file in the folder that GAME_PREFS_DIR names (else a folder of the user's).</summary>

@@ -1,0 +1,72 @@
+using Host;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	static string Label(string row)
+	{
+		return Session.Find("optionsPausePanel/" + row + "/label_" + row).GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void OptionsAreAppliedSavedAndRestoredAtTheNextStart()
+	{
+		Session menu = Play.Start("loading");
+		Assert.Contains("shown: UI Root/changelog", menu.Do("wait 3"));
+		menu.Do("click Close");
+		menu.Do("click Settings");
+		foreach (string press in new[] { "Antialiasing", "Antialiasing", "Antialiasing", "TexturesQuality", "TexturesQuality", "Sound", "Language" })
+			menu.Do("click " + press);
+		menu.Do("click Apply");
+		Assert.Equal(8, QualitySettings.antiAliasing);
+		Assert.Equal(2, QualitySettings.masterTextureLimit);
+		Assert.False(Camera.main.GetComponent<AudioListener>().enabled);
+		menu.Do("wait 1");
+		Assert.Equal("Polski", Language.instance.choosenLanguage);
+
+		Session again = Play.Start("loading", keepPrefs: true);
+		Assert.Equal(8, QualitySettings.antiAliasing);
+		Assert.DoesNotContain("changelog", again.Do("wait 3"));
+		again.Do("click Settings");
+		Assert.Equal("Polski", Label("language"));
+		Assert.Equal(Language.getText("HIGH"), Label("antialiasing"));
+		Assert.Equal(Language.getText("LOW"), Label("texturesquality"));
+		Assert.Equal(Language.getText("OFF"), Label("sound"));
+	}
+
+	[Fact]
+	public void EachSettingCyclesAndAnUnknownTextGivesError()
+	{
+		Session menu = Play.Start("loading");
+		menu.Do("click Settings");
+		foreach (string expected in new[] { "LOW", "MEDIUM", "HIGH", "OFF" })
+		{
+			menu.Do("click Antialiasing");
+			Assert.Equal(Language.getText(expected), Label("antialiasing"));
+		}
+		foreach (string expected in new[] { "VERY_LOW", "LOW", "MEDIUM", "HIGH" })
+		{
+			menu.Do("click TexturesQuality");
+			Assert.Equal(Language.getText(expected), Label("texturesquality"));
+		}
+		menu.Do("click Fullscreen");
+		Assert.Equal(Language.getText("OFF"), Label("fullscreen"));
+		menu.Do("click Language");
+		menu.Do("click Language");
+		Assert.Equal("English", Label("language"));
+
+		Session.Find("optionsPausePanel/fullscreen/label_fullscreen").GetComponent<UILabel>().text = "maybe";
+		menu.Do("click Fullscreen");
+		Assert.Equal("error", Label("fullscreen"));
+	}
+
+	[Fact]
+	public void TheCreditsPutTheBackersSortedAtTheEnd()
+	{
+		Play.Start("loading");
+		string[] lines = Session.Find("creditsPanel/credits", false).GetComponent<UILabel>().text.Trim().Split('\n');
+		Assert.Equal(new[] { "Anna Bell", "Marek Dab", "Tom Reed" }, lines[^3..]);
+		Assert.Equal("Backers", lines[^4]);
+	}
+}
