@@ -71,7 +71,7 @@ namespace Host
 			Set(conferenceManager, "description", description, "txt", txt, "window", frame, "interestLabelConference4", interest,
 				"closeButton", closeButton, "conferenceLabels", labels, "prestigeLabels", prestige, "clickToAnswer", clickToAnswer,
 				"panels", new[] { topics, questions, results }, "highlight", highlights, "timerBars", new[] { limit, bar, timeLeft },
-				"howMuchTimeForAnswers", 10f, "questionsCount", 5, "questionsTitle", title);
+				"howMuchTimeForAnswers", 6f, "questionsCount", 5, "questionsTitle", title);
 		}
 	}
 }

@@ -79,6 +79,7 @@ namespace Host
 			view = Add<cameraMovement>(camera, "rocketScript", rocketLaunch, "rocket", rocket, "target", rocket.transform, "angle", 10);
 
 			gameManager = Obj("GameManager");
+			gameManager.AddComponent<UniqueIdentifier>().Id = "GameManager";
 			state = gameManager.AddComponent<GameState>();
 			gameManager.AddComponent<WorkersGeneration>();
 			gameManager.AddComponent<ProfileData>();

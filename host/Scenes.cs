@@ -63,6 +63,7 @@ namespace Host
 			MainCamera(Vector3.zero);
 			Light light = Obj("Light").AddComponent<Light>();
 			Obj("SaveGameManager").AddComponent<SaveGameManager>();
+			Obj("SaveLoadManager").AddComponent<SaveLoadManager>();
 			Obj("showMouse").AddComponent<showMouse>();
 			GameObject root = Obj("UI Root");
 			GameObject loadAnimation = Panel("loadAnimationMenu", root);

@@ -43,6 +43,7 @@ namespace Host
 		static partial void World()
 		{
 			view.camera.fieldOfView = 45;
+			view.transform.position = new Vector3(0, 100, -260);
 			view.transform.rotation = Quaternion.Euler(15, 0, 0);
 			Camera uiCamera = Obj("Camera", ui).AddComponent<Camera>();
 			uiCamera.orthographic = true;

@@ -66,7 +66,7 @@ public class ConferenceTests
 		game.Do("click Topic 1");
 		Assert.Contains("Conference next enabled", game.Do("click Topic 6"));
 		game.Do("click Conference next");
-		Assert.False(GameObject.Find("UI Root/conferencePanel/window/questions/row 5").activeSelf);
+		Assert.False(Session.Find(Window + "questions/row 5", false).activeSelf);
 		for (int i = 0; i < 3; i++) Assert.DoesNotContain("shown: " + Window + "results", Answer(game, 1));
 		Assert.Contains("shown: " + Window + "results", Answer(game, 1));
 	}
@@ -92,7 +92,7 @@ public class ConferenceTests
 	{
 		Session game = AfterTopics(1, 2, 3);
 		string screen = "";
-		for (int i = 0; i < 5; i++) screen = Answer(game, 1, i < slowAnswers ? 11 : 0);
+		for (int i = 0; i < 5; i++) screen = Answer(game, 1, i < slowAnswers ? 7 : 0);
 		Assert.Contains("time bonus: " + bonus, screen);
 	}
 }

@@ -1156,7 +1156,7 @@ public class GameState : MonoBehaviour
 		}
 		newsResearches.Add(newsResearch);
 		newsLabel.text = newsResearches.Count.ToString();
-		topicLabel.text = newsResearches[newsResearches.Count - 1].name.ToString();
+		topicLabel.text = Language.getText(newsResearches[newsResearches.Count - 1].name);
 		fromLabel.text = Language.getText("RESEARCH_DEVELOPMENT");
 		// The child is looked up by name under the news label's parent. If it is missing,
 		// FindChild returns null and this line throws.

@@ -30,11 +30,21 @@ public class GetResearchDescription : MonoBehaviour {
 	[SerializeField]
 	private UIButton resumeButton;
 
+	private static GetResearchDescription shown;
 	private int research;
 	private int engineers;
 
+	void OnEnable()
+	{
+		if(shown == this)
+		{
+			showDescription();
+		}
+	}
+
 	void OnClick()
 	{
+		shown = this;
 		research = int.Parse(name);
 		engineers = 0;
 		setButton(engineersUpButton, "OnEngineersUp");

@@ -267,12 +267,13 @@ namespace UnityEngine
 				body.transform.rotation = Quaternion.Euler(body.angularVelocity * Mathf.Rad2Deg * dt) * body.transform.rotation;
 			}
 			Collider[] colliders = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().Where(c => c.enabled).ToArray();
+			Bounds[] bounds = colliders.Select(c => c.bounds).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					if (!a.isTrigger && !b.isTrigger || !a.bounds.Intersects(b.bounds)) continue;
+					if (!a.isTrigger && !b.isTrigger || !bounds[i].Intersects(bounds[j])) continue;
 					now.Add((a, b));
 					if (touching.Contains((a, b))) continue;
 					a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
@@ -289,11 +290,16 @@ namespace UnityEngine
 		public bool orthographic;
 		public Color backgroundColor;
 
+		static readonly List<Camera> cameras = new List<Camera>();
+
+		public Camera() { cameras.Add(this); }
+
 		public static Camera main
 		{
 			get
 			{
-				return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
+				cameras.RemoveAll(c => c.destroyed);
+				return cameras.FirstOrDefault(c => c.enabled && c.gameObject.activeInHierarchy && c.tag == "MainCamera");
 			}
 		}
 
