@@ -141,6 +141,8 @@ namespace Host
 			output.AppendLine(PathOf(go) + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position);
 			if (go.renderer != null) output.AppendLine("  colour " + (Color32)go.renderer.material.color);
 			if (go.animation != null) output.AppendLine("  animation " + (go.animation.isPlaying ? "playing" : "stopped"));
+			UISprite sprite = go.GetComponent<UISprite>();
+			if (sprite != null) output.AppendLine("  fill " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
 			foreach (UILabel label in go.GetComponentsInChildren<UILabel>(true))
 				output.AppendLine("  " + PathOf(label.gameObject) + (label.gameObject.activeInHierarchy ? "" : " (hidden)") + ": " + Indent(label.text));
 		}

@@ -24,7 +24,8 @@ public class StaffTests
 		Assert.Contains("UI Root/mainGUI/workers: 3", game.Do("click Hire"));
 		Assert.Equal(2, workers.hiredEngineers.Count);
 		Assert.Single(workers.hiredProjectManagers);
-		Assert.Equal(99, workers.engineers.Count + workers.projectManagers.Count - 20);
+		Assert.Equal(98, workers.engineers.Count);
+		Assert.Equal(19, workers.projectManagers.Count);
 
 		game.Do("click Workers list");
 		WorkersGeneration.Engineer fired = workers.hiredEngineers[0];
