@@ -139,6 +139,8 @@ namespace Host
 			GameObject go = Find(name, false);
 			if (go == null) { output.AppendLine("no object " + name); return; }
 			output.AppendLine(PathOf(go) + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position);
+			output.AppendLine("  rotation " + go.transform.eulerAngles);
+			if (go.audio != null && go.audio.clip != null) output.AppendLine("  clip " + go.audio.clip.name + (go.audio.isPlaying ? " playing" : ""));
 			if (go.renderer != null) output.AppendLine("  colour " + (Color32)go.renderer.material.color);
 			if (go.animation != null) output.AppendLine("  animation " + (go.animation.isPlaying ? "playing" : "stopped"));
 			UISprite sprite = go.GetComponent<UISprite>();
