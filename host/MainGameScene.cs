@@ -107,7 +107,6 @@ namespace Host
 			Button("End turn", mainGUI, Call(manager, "EndTurnButton"), Call(moveTimeline, "endTurnDateHelper"));
 			Button("Options", mainGUI, Call(manager, "OnOptionsButton"));
 			Button("Conference", mainGUI, Call(manager, "OnStartConference"));
-			Button("News", mainGUI, Call(manager, "OnOpenNews"));
 			Button("In memoriam", mainGUI, Call(manager, "OnOpenMemoriam"));
 			GameObject bottom = GamePanel("bottomPanel", handler: false, tag: "Untagged");
 			Set(state, "moneyLabel", money, "prestigeLabel", prestige, "newsLabel", news, "fromLabel", from,

@@ -42,7 +42,9 @@ namespace Host
 				"m_researchCategory", category, "m_researchObject", research);
 
 			// The news: the mail icon beside the news label, and the news panel.
-			Sprite("topMailIconRead", mainGUI).gameObject.AddComponent<UINewsAvailable>();
+			UIButton mail = Button("topMailIconRead", mainGUI, Call(manager, "OnOpenNews"));
+			mail.gameObject.AddComponent<UISprite>();
+			mail.gameObject.AddComponent<UINewsAvailable>();
 			GameObject news = panels["newsPanel"];
 			var newsManager = news.AddComponent<NGUINews_manager>();
 			Set(newsManager, "labelTitle", Label("label_title", news), "label", Label("label_news", news),

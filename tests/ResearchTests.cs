@@ -61,7 +61,7 @@ public class ResearchTests
 		Assert.Equal(1f, icon.alpha);
 		Assert.Equal(0.1f, GameState.instance.GetResearchPoints());
 
-		screen = game.Do("click News");
+		screen = game.Do("click topMailIconRead");
 		Assert.Contains("The research on Solid rocket motor is finished. 2 engineers worked on it for " + turns + " months. It cost 100000 $.", screen);
 		Assert.Contains("UI Root/mainGUI/news: 0", game.Do("click Close news"));
 		Assert.Equal(0f, icon.alpha);
