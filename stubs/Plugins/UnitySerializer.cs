@@ -223,11 +223,11 @@ public static class LevelSerializer
 		return listType.IsGenericType ? listType.GetGenericArguments()[0] : typeof(object);
 	}
 
-	// Whether the object hangs under one of the scene's active roots (prefabs and assets do not).
+	// Whether the object hangs under one of the scene's roots (prefabs and assets do not).
 	static bool IsInScene(GameObject go)
 	{
 		Transform root = go.transform.root;
-		foreach (GameObject g in Object.FindObjectsOfType(typeof(GameObject)))
+		foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
 			if (g.transform == root) return true;
 		return false;
 	}
@@ -240,7 +240,7 @@ public static class LevelSerializer
 	static Transform FindPath(string path)
 	{
 		string[] parts = path.Split(new char[] { '/' }, 2);
-		foreach (GameObject g in Object.FindObjectsOfType(typeof(GameObject)))
+		foreach (GameObject g in Resources.FindObjectsOfTypeAll(typeof(GameObject)))
 		{
 			if (g.transform.parent != null || g.name != parts[0]) continue;
 			Transform t = parts.Length == 1 ? g.transform : g.transform.Find(parts[1]);

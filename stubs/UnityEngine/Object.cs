@@ -66,12 +66,14 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
-		public static Object[] FindObjectsOfType(Type type)
+		public static Object[] FindObjectsOfType(Type type) { return Find(type, false); }
+
+		internal static Object[] Find(Type type, bool includeInactive)
 		{
 			var found = new List<Object>();
 			foreach (GameObject go in Engine.SceneObjects())
 			{
-				if (!go.activeInHierarchy) continue;
+				if (!includeInactive && !go.activeInHierarchy) continue;
 				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
 				foreach (Component c in go.components)
 					if (type.IsInstanceOfType(c)) found.Add(c);

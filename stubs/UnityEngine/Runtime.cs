@@ -254,6 +254,9 @@ namespace UnityEngine
 			return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
 		}
 
+		/// <summary>Every object of that type in the scene, active or not (prefabs aside).</summary>
+		public static Object[] FindObjectsOfTypeAll(Type type) { return Object.Find(type, true); }
+
 		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
 
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
