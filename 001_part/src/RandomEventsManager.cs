@@ -390,15 +390,12 @@ public class RandomEventsManager : MonoBehaviour
 		if (this.selectedAnswer != -1)
 			selectedAnswer = this.selectedAnswer;
 		
-		for (int i = 0; i < eventsToShow.Count; i++)
+		for (int j = 0; j < eventsToShow[0].answers[selectedAnswer].effects.Length; j++)
 		{
-			for (int j = 0; j < eventsToShow[i].answers[selectedAnswer].effects.Length; j++)
-			{
-				// Effects are applied only for events that have a single answer, which need no
-				// choice from the player.
-				if (instance.eventsToShow[i].answers.Length == 1)
-					CheckEffects(i, j, selectedAnswer); 	
-			}
+			// Effects are applied only for events that have a single answer, which need no
+			// choice from the player.
+			if (instance.eventsToShow[0].answers.Length == 1)
+				CheckEffects(0, j, selectedAnswer); 	
 		}
 	}
 	
