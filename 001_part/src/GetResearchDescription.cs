@@ -134,7 +134,34 @@ public class GetResearchDescription : MonoBehaviour {
 		showDescription();
 	}
 
+	/// <summary>
+	/// An assembly part (named by its research's number, like a research of the tree) can be used
+	/// only when its research is done.
+	/// </summary>
+	void Start()
+	{
+		Transform use = transform.FindChild("button_use");
+		if(use != null)
+		{
+			research = int.Parse(name);
+			Language.researchC r = GameState.instance.researches[research];
+			nameLabel.text = Language.getText(r.name);
+			use.GetComponent<UIButton>().isEnabled = r.researchDone;
+			transform.FindChild("button_upgrade").GetComponent<UIButton>().isEnabled = r.researchDone;
+		}
+	}
+
+	/// <summary>
+	/// The part leaves its department's list for the side panel.
+	/// </summary>
+	public void OnUse()
+	{
+		NGUIAssemblyManager.instance.setPartOnSidePanel(transform.parent.name, gameObject);
+		NGUITools.SetActive(gameObject, false);
+	}
+
 	public void resetPart()
 	{
+		NGUITools.SetActive(gameObject, true);
 	}
 }

@@ -87,9 +87,6 @@ public class NGUIAssemblyManager : MonoBehaviour {
 	[SerializeField] private GameObject m_mountButton;
 	private int m_assignedEngineersToObject;
 
-	/// <summary>
-	/// Incremented on each pick and never decremented, even when a part is removed.
-	/// </summary>
 	private int m_choosenPartsCount;
 	private bool m_added;
 	private int m_buildingID;
@@ -248,6 +245,7 @@ public class NGUIAssemblyManager : MonoBehaviour {
 						if (pts.name != string.Empty && pts.name != " ") {
 							GameObject part = department.transform.FindChild(pts.name).gameObject;
 							part.GetComponent<GetResearchDescription>().resetPart();
+							m_choosenPartsCount --;
 						}
 				}
 				// A single space marks a slot that was cleared, unlike the empty string of a slot
@@ -321,6 +319,7 @@ public class NGUIAssemblyManager : MonoBehaviour {
 		//reset all
 		m_reliabilityLabel.text = "0";
 		m_engineersCounter.text = "0";
+		m_assignedEngineersToObject = 0;
 		m_assignedParts.Clear();
 		NGUIManager.GetInstance().OnMarketButton();
 	}
