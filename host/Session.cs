@@ -129,7 +129,7 @@ namespace Host
 					Input.mousePosition = new Vector3(rect.x + rect.width / 2, rect.y + rect.height / 2, 0);
 					Input.PressMouseButton(0);
 				}
-				UICamera.lastHit = new RaycastHit { collider = go.GetComponent<Collider>(), point = go.transform.position };
+				UICamera.lastHit = new RaycastHit { collider = go.GetComponent<Collider>() };
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			});
 		}

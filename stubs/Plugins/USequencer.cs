@@ -51,10 +51,5 @@ public abstract class USEventBase : MonoBehaviour
 [System.AttributeUsage(System.AttributeTargets.Class)]
 public class USequencerEventAttribute : System.Attribute
 {
-	public string EventPath;
-
-	public USequencerEventAttribute(string eventPath)
-	{
-		EventPath = eventPath;
-	}
+	public USequencerEventAttribute(string eventPath) { }
 }

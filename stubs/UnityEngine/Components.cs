@@ -5,7 +5,6 @@
 // GUITexture, GUIText. They keep the values set on them and draw, play and simulate nothing more.
 using System;
 using System.Collections.Generic;
-using System.Collections;
 using System.Linq;
 
 namespace UnityEngine
@@ -15,31 +14,16 @@ namespace UnityEngine
 		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-	}
+	public class Texture : Object { }
 
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-
-	/// <summary>A blank placeholder picture whose pixels can be set and read.</summary>
+	/// <summary>A blank placeholder picture whose pixels can be set.</summary>
 	public class Texture2D : Texture
 	{
-		Color[] pixels;
+		readonly Color[,] pixels;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+		public Texture2D(int width, int height) { pixels = new Color[width, height]; }
 
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
-		{
-			this.width = width; this.height = height;
-			pixels = new Color[width * height];
-		}
-
-		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
+		public void SetPixel(int x, int y, Color c) { pixels[x, y] = c; }
 		public void Apply() { }
 	}
 
@@ -50,7 +34,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
 
 		/// <summary>Sets the main colour ("_Color"); the placeholder has no other.</summary>
 		public void SetColor(string property, Color value) { if (property == "_Color") color = value; }
@@ -63,20 +46,17 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		Material instance;
-		public Material sharedMaterial;
 
-		/// <summary>The renderer's own copy of its shared material, made on first use.</summary>
+		/// <summary>The renderer's material, made on first use.</summary>
 		public Material material
 		{
 			get
 			{
-				if (instance == null) instance = sharedMaterial != null ? new Material(sharedMaterial) : new Material(Shader.Find("Diffuse"));
+				if (instance == null) instance = new Material(Shader.Find("Diffuse"));
 				return instance;
 			}
 			set { instance = value; }
 		}
-
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -95,16 +75,13 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public bool enabled;
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
 	}
 
 	/// <summary>Plays clips in time: a clip that does not loop stops at its end.</summary>
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public List<AnimationClip> clips = new List<AnimationClip>();
-		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
 		public AnimationState this[string name]
@@ -114,7 +91,7 @@ namespace UnityEngine
 				AnimationClip c = GetClip(name);
 				if (c == null) return null;
 				if (!states.TryGetValue(name, out AnimationState s))
-					states[name] = s = new AnimationState { name = name, clip = c, wrapMode = c.wrapMode != WrapMode.Default ? c.wrapMode : wrapMode };
+					states[name] = s = new AnimationState { name = name, clip = c, wrapMode = c.wrapMode };
 				return s;
 			}
 		}
@@ -127,7 +104,6 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { return states.TryGetValue(name, out AnimationState s) && s.enabled; }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 
@@ -140,17 +116,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		public bool Play(PlayMode mode) { return Play(); }
-
-		public void CrossFade(string name) { Play(name); }
-
 		public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } }
-
-		public void Stop(string name) { if (states.TryGetValue(name, out AnimationState s)) { s.enabled = false; s.time = 0; } }
-
-		public void Sample() { }
-
-		public IEnumerator GetEnumerator() { return clips.Select(c => this[c.name]).ToList().GetEnumerator(); }
 
 		internal static void StepAll()
 		{
@@ -164,8 +130,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
 	public class AudioClip : Object
 	{
 		public float length;
@@ -174,8 +138,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake = true;
 		float playedAt;
 		public bool isPlaying { get; private set; }
 
@@ -184,42 +146,30 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; playedAt = Time.time; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volume) { }
 	}
 
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
-	}
+	public class AudioListener : Behaviour { }
 
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic;
+		public float mass = 1f, drag;
+		public bool useGravity = true;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-		public void AddForce(Vector3 force, ForceMode mode)
+		void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (mode == ForceMode.Force) velocity += force / mass * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
+			if (mode == ForceMode.Force) velocity += force / mass * Time.deltaTime;
+			else if (mode == ForceMode.Acceleration) velocity += force * Time.deltaTime;
 			else if (mode == ForceMode.Impulse) velocity += force / mass;
 			else velocity += force;
 		}
 
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force, ForceMode.Force); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force, ForceMode.Force); }
 		public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
-
-		public void AddTorque(Vector3 torque) { angularVelocity += torque / mass * Time.fixedDeltaTime; }
 	}
 
 	public class Collider : Component
@@ -228,24 +178,14 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(transform.lossyScale, size)); } }
 	}
 
 	public class BoxCollider : Collider { }
 
-	public class SphereCollider : Collider
-	{
-		public float radius { get { return size.x / 2f; } set { size = Vector3.one * value * 2f; } }
-	}
-
-	public class MeshCollider : Collider { }
-
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	/// <summary>Moves the rigidbodies by their velocity and raises OnTriggerEnter on both objects when two
@@ -257,10 +197,9 @@ namespace UnityEngine
 
 		internal static void Step()
 		{
-			float dt = Time.fixedDeltaTime;
+			float dt = Time.deltaTime;
 			foreach (Rigidbody body in Object.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>())
 			{
-				if (body.isKinematic) continue;
 				if (body.useGravity) body.velocity += gravity * dt;
 				body.velocity *= Mathf.Clamp01(1f - body.drag * dt);
 				body.transform.position += body.velocity * dt;
@@ -286,9 +225,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f;
+		public float fieldOfView = 60f, orthographicSize = 5f;
 		public bool orthographic;
-		public Color backgroundColor;
 
 		static readonly List<Camera> cameras = new List<Camera>();
 
@@ -322,63 +260,40 @@ namespace UnityEngine
 			return transform.position + transform.rotation * local;
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			Vector3 v = WorldToViewportPoint(p);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
 	}
 
 	public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
 
-	public enum LightType { Spot = 0, Directional = 1, Point = 2 }
-
 	public class Light : Behaviour
 	{
 		public LightShadows shadows;
-		public LightType type = LightType.Directional;
-		public float intensity = 1f, range = 10f;
-		public Color color = Color.white;
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool enableEmission = true, loop = true, playOnAwake = true;
-		public float emissionRate = 10f, startSpeed = 5f, startSize = 1f, startLifetime = 5f, duration = 5f;
-		public Color startColor = Color.white;
-		public int particleCount { get; private set; }
-		public bool isPlaying { get; private set; }
+		public bool enableEmission = true;
+		int particleCount;
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 		public void Clear() { particleCount = 0; }
 		public void Emit(int count) { particleCount += count; }
-		public bool IsAlive() { return isPlaying || particleCount > 0; }
+		public bool IsAlive() { return particleCount > 0; }
 	}
 
-	public class GUIElement : Behaviour
-	{
-		public Rect GetScreenRect() { return new Rect(transform.position.x * Screen.width, transform.position.y * Screen.height, 0, 0); }
-	}
-
-	public class GUITexture : GUIElement
+	public class GUITexture : Behaviour
 	{
 		public Texture texture;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		public Rect pixelInset;
 
-		public new Rect GetScreenRect()
+		public Rect GetScreenRect()
 		{
 			return new Rect(transform.position.x * Screen.width + pixelInset.x, transform.position.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
 		}
 	}
 
-	public class GUIText : GUIElement
+	public class GUIText : Behaviour
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public enum KeyCode

@@ -25,8 +25,7 @@ namespace UnityEngine
 		/// <summary>Where the engine's console lines go (the host prints them, tests may collect them).</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static bool quitRequested;
-		public static string loadedLevel = "";
-		internal static int loadedLevelIndex;
+		internal static string loadedLevel = "";
 		internal static readonly List<AsyncOperation> asyncLoads = new List<AsyncOperation>();
 
 		class InvokeCall { public MonoBehaviour target; public string method; public float time, repeat; }
@@ -36,8 +35,6 @@ namespace UnityEngine
 			if (!scenes.ContainsKey(name)) sceneOrder.Add(name);
 			scenes[name] = builder;
 		}
-
-		public static IEnumerable<string> SceneNames { get { return sceneOrder; } }
 
 		/// <summary>Forgets every object, call and time: a new run of the program.</summary>
 		public static void Reset()
@@ -53,11 +50,7 @@ namespace UnityEngine
 			Time.Reset(); Input.EndFrame(); GUI.Reset(); Screen.Reset(); QualitySettings.Reset();
 		}
 
-		internal static void Register(GameObject go)
-		{
-			objects.Add(go);
-			go.inScene = true;
-		}
+		internal static void Register(GameObject go) { objects.Add(go); }
 
 		public static IEnumerable<GameObject> SceneObjects()
 		{
@@ -85,7 +78,7 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static object Call(MonoBehaviour mb, MethodInfo m, object arg)
+		internal static void Call(MonoBehaviour mb, MethodInfo m, object arg)
 		{
 			object result;
 			try
@@ -95,10 +88,9 @@ namespace UnityEngine
 			catch (TargetInvocationException e)
 			{
 				Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + mb.GetType().Name + "." + m.Name + ")\n" + e.InnerException.StackTrace);
-				return null;
+				return;
 			}
-			if (result is IEnumerator routine) StartCoroutine(mb, routine, m.Name);
-			return result;
+			if (result is IEnumerator routine) StartCoroutine(mb, routine);
 		}
 
 		static void Message(MonoBehaviour mb, string name, object arg = null)
@@ -132,7 +124,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message to every running script.</summary>
-		public static void Broadcast(string name, object arg = null)
+		static void Broadcast(string name, object arg = null)
 		{
 			foreach (MonoBehaviour mb in Running()) if (mb.onEnabled) Message(mb, name, arg);
 		}
@@ -170,7 +162,7 @@ namespace UnityEngine
 
 		// ---- scenes ----
 
-		public static void LoadLevel(string name) { pendingLevel = name; }
+		internal static void LoadLevel(string name) { pendingLevel = name; }
 
 		/// <summary>Destroys the current scene's objects (not those kept on load) and builds the named one.</summary>
 		public static void LoadNow(string name)
@@ -179,14 +171,13 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.keptOnLoad) DestroyNow(go);
 			loadedLevel = name;
-			loadedLevelIndex = sceneOrder.IndexOf(name);
 			building = true;
 			int first = objects.Count;
 			try { builder(); }
 			finally { building = false; }
 			foreach (GameObject go in objects.Skip(first).ToArray())
 				if (go.transform.parent == null) Refresh(go);
-			Broadcast("OnLevelWasLoaded", loadedLevelIndex);
+			Broadcast("OnLevelWasLoaded", sceneOrder.IndexOf(name));
 		}
 
 		internal static void Quit()
@@ -197,7 +188,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!mb.gameObject.activeInHierarchy)
@@ -205,23 +196,11 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = mb, method = method, root = routine };
+			var co = new Coroutine { owner = mb };
 			co.stack.Push(routine);
 			Step(co);
 			if (!co.done) coroutines.Add(co);
 			return co;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour mb, string method)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == mb && (method == null || c.method == method)).ToArray())
-			{ co.done = true; coroutines.Remove(co); }
-		}
-
-		internal static void StopCoroutine(MonoBehaviour mb, IEnumerator routine)
-		{
-			foreach (Coroutine co in coroutines.Where(c => c.owner == mb && c.root == routine).ToArray())
-			{ co.done = true; coroutines.Remove(co); }
 		}
 
 		static void Step(Coroutine co)
@@ -284,11 +263,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour mb, string method)
 		{
 			invokes.RemoveAll(i => i.target == mb && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return invokes.Any(i => i.target == mb && i.method == method);
 		}
 
 		static void RunInvokes()
@@ -449,9 +423,5 @@ namespace UnityEngine
 				}
 		}
 
-		internal static Type FindType(string name)
-		{
-			return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
-		}
 	}
 }

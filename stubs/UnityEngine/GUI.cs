@@ -9,23 +9,14 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Color textColor = Color.black;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState();
-		public int fontSize;
-		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) { normal.textColor = other.normal.textColor; fontSize = other.fontSize; }
 	}
 
-	public sealed class GUILayoutOption
-	{
-		internal readonly string what;
-		internal readonly float value;
-		internal GUILayoutOption(string what, float value) { this.what = what; this.value = value; }
-	}
+	public sealed class GUILayoutOption { }
 
 	public static class GUI
 	{
@@ -39,8 +30,6 @@ namespace UnityEngine
 
 		/// <summary>The host presses the button of that caption; it answers in the next frame.</summary>
 		public static void Press(string caption) { pressNext = caption; }
-
-		public static Color color = Color.white;
 
 		internal static void Reset() { pressNext = pressed = null; drawing = new List<string>(); Drawn = drawing; }
 
@@ -65,8 +54,6 @@ namespace UnityEngine
 			return text == pressed;
 		}
 
-		public static void Label(Rect position, string text) { Record(text); }
-
 		public static Rect Window(int id, Rect rect, WindowFunction func, string title)
 		{
 			Record("window \"" + title + "\":");
@@ -85,16 +72,14 @@ namespace UnityEngine
 			GUI.Record(style != null && style.normal.textColor != Color.black ? text + " (color " + (Color32)style.normal.textColor + ")" : text);
 		}
 
-		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(new Rect(), text); }
-
 		public static void FlexibleSpace() { }
 
 		public static Vector2 BeginScrollView(Vector2 position, params GUILayoutOption[] options) { return position; }
 
 		public static void EndScrollView() { }
 
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption("width", width); }
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
 
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption("height", height); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 	}
 }

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keptOnLoad, isPrefab, inScene;
+		internal bool keptOnLoad, isPrefab;
 		bool selfActive = true;
 
 		public string tag = "Untagged";
@@ -28,7 +28,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return selfActive; } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public bool activeInHierarchy
 		{
@@ -41,8 +40,6 @@ namespace UnityEngine
 			selfActive = value;
 			Engine.Refresh(this);
 		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		internal Component AddComponentInternal(Type type)
 		{
@@ -57,15 +54,11 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = AddComponentInternal(type);
-			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Engine.Refresh(this);
 			return c;
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-		public Component AddComponent(string type) { return AddComponent(Engine.FindType(type)); }
 
 		public Component GetComponent(Type type)
 		{
@@ -75,13 +68,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-				if (c.GetType().Name == type && !c.destroyed) return c;
-			return null;
-		}
 
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
 
@@ -109,10 +95,6 @@ namespace UnityEngine
 				Collect(child.gameObject, includeInactive, found);
 		}
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-
 		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 
 		public void SendMessage(string method, object value, SendMessageOptions options)
@@ -132,34 +114,6 @@ namespace UnityEngine
 
 		public void SampleAnimation(AnimationClip clip, float time) { }
 
-		public static GameObject Find(string name)
-		{
-			if (name.Contains('/'))
-			{
-				string[] parts = name.Trim('/').Split('/');
-				foreach (GameObject root in Engine.SceneObjects().Where(g => g.transform.parent == null && g.name == parts[0]))
-				{
-					Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
-					if (parts.Length == 1) t = root.transform;
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
-			return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-		}
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -169,6 +123,5 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 	}
 }

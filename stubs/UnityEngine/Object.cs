@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return id; }
-
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
@@ -41,8 +39,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
 
-		public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
-
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component c ? c.gameObject : o as GameObject;
@@ -55,16 +51,6 @@ namespace UnityEngine
 		{
 			return Engine.Instantiate(original, position, rotation);
 		}
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static Object[] FindObjectsOfType(Type type) { return Find(type, false); }
 
@@ -80,8 +66,6 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -95,19 +79,11 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-		public bool CompareTag(string t) { return owner.tag == t; }
-
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-
-		public void SendMessage(string method) { owner.SendMessage(method); }
-		public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { owner.SendMessage(method, value, options); }
 
 		public Renderer renderer { get { return owner.renderer; } }
 		public Animation animation { get { return owner.animation; } }
@@ -118,7 +94,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return owner.guiText; } }
 		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 		public Camera camera { get { return owner.camera; } }
-		public Light light { get { return owner.light; } }
 	}
 
 	public class Behaviour : Component
@@ -136,25 +111,14 @@ namespace UnityEngine
 	{
 		internal bool awoken, started, onEnabled;
 
-		public bool useGUILayout = true;
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
+		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			object result = m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-			return result is IEnumerator e ? Engine.StartCoroutine(this, e, methodName) : null;
+			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 
@@ -163,8 +127,6 @@ namespace UnityEngine
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

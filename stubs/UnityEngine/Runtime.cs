@@ -13,10 +13,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
-		public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
 		public static string loadedLevelName { get { return Engine.loadedLevel; } }
-		public static int loadedLevel { get { return Engine.loadedLevelIndex; } }
-		public static bool isPlaying { get { return true; } }
 
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 
@@ -37,8 +34,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string method;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float resumeTime;
@@ -53,8 +48,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	/// <summary>A scene that loads in the background: progress stops at 0.9 while activation is held back.</summary>
 	public class AsyncOperation : YieldInstruction
@@ -78,47 +71,38 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads file:// URLs at once.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
-		public readonly string url;
-		public string error { get; private set; }
-		public byte[] bytes { get; private set; }
+		byte[] bytes;
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			try
 			{
 				bytes = File.ReadAllBytes(url.StartsWith("file://") ? url.Substring(7) : url);
 			}
-			catch (Exception e) { error = e.Message; }
+			catch (IOException) { }
 		}
-
-		public void Dispose() { }
 	}
 
 	public static class Time
 	{
-		public const float frame = 0.02f;
+		const float frame = 0.02f;
 		public static float time { get; private set; }
 		public static float deltaTime { get { return frame * timeScale; } }
-		public static float fixedDeltaTime = frame;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup { get; private set; }
 		public static float unscaledDeltaTime { get { return frame; } }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 
 		internal static void Advance()
 		{
 			frameCount++;
 			time += deltaTime;
-			realtimeSinceStartup += frame;
 		}
 
-		internal static void Reset() { time = 0; realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { time = 0; frameCount = 0; timeScale = 1f; }
 	}
 
 	public static class Input
@@ -134,20 +118,15 @@ namespace UnityEngine
 		public static void PressMouseButton(int button) { buttonsDown.Add(button); }
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyDown(string key) { return down.Any(k => k.ToString().Equals(key, StringComparison.OrdinalIgnoreCase)); }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
-		public static bool GetMouseButton(int button) { return buttonsDown.Contains(button); }
 		public static bool anyKeyDown { get { return down.Count > 0 || buttonsDown.Count > 0; } }
-		public static bool anyKey { get { return anyKeyDown; } }
 
 		internal static void EndFrame() { down.Clear(); buttonsDown.Clear(); }
 	}
 
 	public struct Resolution
 	{
-		public int width, height, refreshRate;
-		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+		public int width, height;
 	}
 
 	public static class Screen
@@ -156,11 +135,10 @@ namespace UnityEngine
 		public static bool fullScreen, showCursor, lockCursor;
 		public static Resolution[] resolutions =
 		{
-			new Resolution { width = 1280, height = 720, refreshRate = 60 },
-			new Resolution { width = 1600, height = 900, refreshRate = 60 },
-			new Resolution { width = 1920, height = 1080, refreshRate = 60 },
+			new Resolution { width = 1280, height = 720 },
+			new Resolution { width = 1600, height = 900 },
+			new Resolution { width = 1920, height = 1080 },
 		};
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 
 		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 
@@ -179,7 +157,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, string> values;
 
-		public static string Folder
+		static string Folder
 		{
 			get
 			{
@@ -225,7 +203,7 @@ namespace UnityEngine
 		/// <summary>Reads the file again (a new run of the program).</summary>
 		public static void Reload() { values = null; }
 
-		public static void Save()
+		static void Save()
 		{
 			File.WriteAllLines(FilePath, Values.Select(p => Escape(p.Key) + "\t" + Escape(p.Value)));
 		}
@@ -234,11 +212,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; Save(); }
-		public static int GetInt(string key, int defaultValue = 0) { return int.TryParse(GetString(key, null), out int v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { SetString(key, value.ToString()); }
-		public static float GetFloat(string key, float defaultValue = 0) { return float.TryParse(GetString(key, null), out float v) ? v : defaultValue; }
-		public static void SetFloat(string key, float value) { SetString(key, value.ToString()); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
@@ -258,8 +231,6 @@ namespace UnityEngine
 		public static Object[] FindObjectsOfTypeAll(Type type) { return Object.Find(type, true); }
 
 		public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
-
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 
 	public class TextAsset : Object
@@ -267,32 +238,22 @@ namespace UnityEngine
 		readonly string content;
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
-		public override string ToString() { return content; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Output(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Engine.Output("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Engine.Output("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { LogError(e); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
-
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class ContextMenu : Attribute
 	{
-		public readonly string menuItem;
-		public ContextMenu(string name) { menuItem = name; }
+		public ContextMenu(string name) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -300,14 +261,4 @@ namespace UnityEngine
 	{
 		public AddComponentMenu(string menuName) { }
 	}
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public readonly Type m_Type0;
-		public RequireComponent(Type type) { m_Type0 = type; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
 }
