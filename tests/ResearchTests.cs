@@ -69,6 +69,20 @@ public class ResearchTests
 	}
 
 	[Fact]
+	public void EngineersWhoGiveNoManHourATurnCannotStartAResearch()
+	{
+		Session game = HireAndOpenResearch(1);
+		WorkersGeneration.instance.hiredEngineers[0].skill = 1;
+		WorkersGeneration.instance.hiredEngineers[0].modifier = 0.5f;
+		int money = GameState.instance.getMoney();
+		game.Do("click ROCKET_PROPULSION/0");
+		game.Do("click Engineers up");
+		Assert.Contains("Start research is disabled", game.Do("click Start research"));
+		Assert.Equal(money, GameState.instance.getMoney());
+		Assert.Empty(GameState.instance.researching);
+	}
+
+	[Fact]
 	public void TheTreeGivesAChainWithinADepartmentItsColumns()
 	{
 		HireAndOpenResearch(0);

@@ -68,6 +68,8 @@ public class GetResearchDescription : MonoBehaviour {
 		engineers = Mathf.Min(engineers, state.getAvailableWorkers());
 		bool researching = state.isResearching(research);
 		bool paused = state.isPaused(research);
+		// Start and resume round the chosen engineers' man-hours a turn; none would never advance.
+		bool manHours = Mathf.RoundToInt(state.calculateTimeForResearch(engineers)) > 0;
 
 		nameLabel.text = Language.getText(r.name);
 		descriptionLabel.text = Language.getText(r.name + "_DESCRIPTION");
@@ -94,9 +96,9 @@ public class GetResearchDescription : MonoBehaviour {
 		{
 			stateLabel.text = Language.getText("RESEARCH_NOT_POSSIBLE");
 		}
-		startButton.isEnabled = !researching && engineers > 0 && state.getCanResearch(research);
+		startButton.isEnabled = !researching && manHours && state.getCanResearch(research);
 		pauseButton.isEnabled = researching && !paused;
-		resumeButton.isEnabled = paused && engineers > 0;
+		resumeButton.isEnabled = paused && manHours;
 	}
 
 	public void OnEngineersUp()
