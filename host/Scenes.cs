@@ -82,6 +82,9 @@ namespace Host
 			GameObject credits = Panel("creditsPanel", menu);
 			var creditsText = Add<getCredits>(Label("credits", credits).gameObject, "CreditsFile", Resources.Load("credits"));
 			ContextMenu(creditsText, "NewCredits");
+			GameObject back = Button("Back", credits).gameObject;
+			Add<UIButtonActivate>(back, "target", credits, "state", false);
+			Add<UIButtonActivate>(back, "target", window, "state", true);
 			Set(pause, "loadAnimationMenu", loadAnimation, "creditsPanel", credits, "optionsWindow", options,
 				"pauseWindow", window, "light", light);
 

@@ -18,7 +18,6 @@ namespace Host
 		{
 			Engine.Reset();
 			if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
-			PlayerPrefs.Reload();
 			Engine.Output = line => output.AppendLine(line);
 			Scenes.Register();
 			Engine.LoadNow(scene);

@@ -10,15 +10,19 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void OptionsAreAppliedSavedAndRestoredAtTheNextStart()
+	public void OptionsAreAppliedSavedAndRestoredAtTheNextStartAndTheCreditsLeadBack()
 	{
 		Session menu = Play.Start("loading");
 		Assert.Contains("shown: UI Root/changelog", menu.Do("wait 3"));
 		menu.Do("click Close");
 		menu.Do("click Settings");
-		foreach (string press in new[] { "Antialiasing", "Antialiasing", "Antialiasing", "TexturesQuality", "TexturesQuality", "Sound", "Language" })
+		foreach (string press in new[] { "Resolution", "Fullscreen", "Antialiasing", "Antialiasing", "Antialiasing", "TexturesQuality", "TexturesQuality", "Sound", "Language" })
 			menu.Do("click " + press);
 		menu.Do("click Apply");
+		menu.Do("click Credits");
+		string back = menu.Do("click Back");
+		Assert.Contains("shown: UI Root/Menu/pauseWindow", back);
+		Assert.Contains("hidden: UI Root/Menu/creditsPanel", back);
 		Assert.Equal(8, QualitySettings.antiAliasing);
 		Assert.Equal(2, QualitySettings.masterTextureLimit);
 		Assert.False(Camera.main.GetComponent<AudioListener>().enabled);
@@ -30,6 +34,8 @@ public class MenuTests
 		Assert.DoesNotContain("changelog", again.Do("wait 3"));
 		again.Do("click Settings");
 		Assert.Equal("Polski", Label("language"));
+		Assert.Equal("1600x900", Label("resolution"));
+		Assert.Equal(Language.getText("OFF"), Label("fullscreen"));
 		Assert.Equal(Language.getText("HIGH"), Label("antialiasing"));
 		Assert.Equal(Language.getText("LOW"), Label("texturesquality"));
 		Assert.Equal(Language.getText("OFF"), Label("sound"));

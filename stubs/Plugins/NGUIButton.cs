@@ -1,5 +1,6 @@
-// Stands in for NGUI's UIButton (a click runs its onClick list while the button is enabled) and
-// EventDelegate (a method of a target behaviour, called by name with optional arguments).
+// Stands in for NGUI's UIButton (a click runs its onClick list while the button is enabled),
+// UIButtonActivate (a click sets a target active or inactive) and EventDelegate (a method of a
+// target behaviour, called by name with optional arguments).
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -20,6 +21,17 @@ public class UIButton : MonoBehaviour
 	public void OnClick()
 	{
 		if (isEnabled) EventDelegate.Execute(onClick);
+	}
+}
+
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null) NGUITools.SetActive(target, state);
 	}
 }
 

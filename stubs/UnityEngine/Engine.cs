@@ -47,7 +47,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			asyncLoads.Clear(); scenes.Clear(); sceneOrder.Clear();
 			pendingLevel = null; quitRequested = false; loadedLevel = "";
-			Time.Reset(); Input.EndFrame(); GUI.Reset(); Screen.Reset(); QualitySettings.Reset();
+			Time.Reset(); Input.EndFrame(); GUI.Reset(); PlayerPrefs.Reload(); Screen.Reset(); QualitySettings.Reset();
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }

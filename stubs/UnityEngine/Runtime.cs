@@ -140,9 +140,19 @@ namespace UnityEngine
 			new Resolution { width = 1920, height = 1080 },
 		};
 
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+		/// <summary>The engine keeps the last screen mode between starts.</summary>
+		public static void SetResolution(int w, int h, bool full)
+		{
+			width = w; height = h; fullScreen = full;
+			PlayerPrefs.SetString("Screenmanager Resolution", w + " " + h + " " + full);
+		}
 
-		internal static void Reset() { SetResolution(1920, 1080, true); showCursor = true; lockCursor = false; }
+		internal static void Reset()
+		{
+			string[] mode = PlayerPrefs.GetString("Screenmanager Resolution", "1920 1080 True").Split(' ');
+			width = int.Parse(mode[0]); height = int.Parse(mode[1]); fullScreen = bool.Parse(mode[2]);
+			showCursor = true; lockCursor = false;
+		}
 	}
 
 	public static class QualitySettings
