@@ -211,7 +211,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Reads the file again (a new run of the program).</summary>
-		public static void Reload() { values = null; }
+		internal static void Reload() { values = null; }
 
 		static void Save()
 		{
