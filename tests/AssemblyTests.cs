@@ -84,7 +84,8 @@ public class AssemblyTests
 
 		GameState.instance.researches[3].researchDone = true;
 		game.Do("click Close assembly parts");
-		game.Do("click COMMUNICATION_SATELLITE");
+		Assert.Contains("sidePanel/engineers: 0", game.Do("click COMMUNICATION_SATELLITE"));
+		Assert.Null(Session.Find("Mount"));
 		foreach (string part in new[] { "SATELLITES/7", "COMMUNICATION_SYSTEMS/8", "POWER_SUPPLY_SYSTEMS/9" })
 			game.Do("click " + part + "/button_use");
 		for (int i = 0; i < 10; i++) game.Do("click Add engineer");
@@ -137,6 +138,32 @@ public class AssemblyTests
 		Assert.True(launch.steam1.activeSelf);
 		int money = Money();
 		game.Do("wait 11");
+		Assert.Equal(money + 20000000, Money());
+		Assert.False(NGUIManager.GetInstance().isEventActive());
+	}
+
+	[Fact]
+	public void ALaunchEndedEarlyLeavesNothingPendingForTheNextThatEndsOnItsOwn()
+	{
+		Session game = Play.NewGame();
+		Language.instance.eventTable.Clear();
+		GameObject rocket = Session.Find("rocket", false);
+		GameState.instance.addSpecialEvent(1, rocket);
+		GameState.instance.addSpecialEvent(2, rocket);
+		EndTurn(game);
+		game.Do("wait 21");
+		game.Do("key Space");
+		Assert.False(NGUIManager.GetInstance().isEventActive());
+
+		EndTurn(game);
+		Assert.True(NGUIManager.GetInstance().isEventActive());
+		RocketLaunch launch = rocket.GetComponent<RocketLaunch>();
+		game.Do("wait 20.1");
+		Assert.True(launch.rocketLaunched && launch.renderer.enabled && launch.engine1.activeSelf);
+		game.Do("wait 39");
+		Assert.True(NGUIManager.GetInstance().isEventActive());
+		int money = Money();
+		game.Do("wait 2");
 		Assert.Equal(money + 20000000, Money());
 		Assert.False(NGUIManager.GetInstance().isEventActive());
 	}

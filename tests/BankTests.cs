@@ -63,7 +63,7 @@ public class BankTests
 
 		int money = state.getMoney();
 		state.endDeposit();
-		Assert.Equal(money + 1000 + 12 * 2, state.getMoney());
+		Assert.Equal(money + 1000 + 50 * 2 / 4, state.getMoney());
 		Assert.False(state.isDeposit());
 	}
 }

@@ -83,6 +83,70 @@ public class EventsTests
 	}
 
 	[Fact]
+	public void EffectSlotsThatAnEventLeavesEmptyHideTheirIconsAndAnEventWithoutAnswersShowsNone()
+	{
+		Session game = NewGame(6, 0);
+		all.Single(e => e.id == 3).conditions = new RandomEventsManager.EventCondidtion[0];
+		Only(3);
+		NextEvent(game, out _);
+		game.Do("click answer 2");
+		Assert.Contains("effects/prestige icon 2/figure: +1", game.Do("click answer 2"));
+		game.Do("click Next");
+		Only(7);
+		NextEvent(game, out _);
+		game.Do("click answer 2");
+		game.Do("click answer 2");
+		Assert.Null(Session.Find("prestige icon 2"));
+		game.Do("click Next");
+
+		Only(3);
+		NextEvent(game, out _);
+		game.Do("click answer 2");
+		game.Do("click answer 2");
+		game.Do("click Next");
+		Only(9);
+		NextEvent(game, out _);
+		Assert.Null(Session.Find("prestige icon 2"));
+		game.Do("click Next");
+
+		all.Single(e => e.id == 1).answers = new RandomEventsManager.EventAnswer[0];
+		Only(1);
+		Assert.Contains("label_title: Good press", NextEvent(game, out _));
+		Assert.Null(Session.Find("prestige icon 1"));
+		Assert.Contains("hidden: UI Root/randomEventsPanel", game.Do("click Next"));
+	}
+
+	[Fact]
+	public void ACostGivenAsAPlainNumberIsCharged()
+	{
+		Session game = NewGame(9, 0);
+		all.Single(e => e.id == 7).answers[0].effects[0].effectID = new[] { new RandomEventsManager.EffectID { id = 1, effect = "50000" } };
+		Only(7);
+		int before;
+		NextEvent(game, out before);
+		game.Do("click answer 1");
+		game.Do("click answer 1");
+		Assert.Equal(before - 50000, Money());
+	}
+
+	[Fact]
+	public void EventsOfEqualWeightAreEachDrawnFirst()
+	{
+		Session game = NewGame(8, 0);
+		Only(1, 9);
+		foreach (RandomEventsManager.RandomEvent e in Language.instance.eventTable) e.probability = 1;
+		var first = new HashSet<string>();
+		for (int turn = 0; turn < 20; turn++)
+		{
+			Match title = Regex.Match(Draw(game), @"label_title: (.+)");
+			if (title.Success) first.Add(title.Groups[1].Value.Trim());
+			game.Do("click Next");
+			game.Do("click Next");
+		}
+		Assert.Equal(2, first.Count);
+	}
+
+	[Fact]
 	public void AnEventWhoseConditionFailsIsNeverDrawnAndOneWithRepeat0OnlyOnce()
 	{
 		Session game = NewGame(2, 0);

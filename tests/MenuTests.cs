@@ -65,6 +65,21 @@ public class MenuTests
 		Session.Find("optionsPausePanel/fullscreen/label_fullscreen").GetComponent<UILabel>().text = "maybe";
 		menu.Do("click Fullscreen");
 		Assert.Equal("error", Label("fullscreen"));
+
+		// A screen that lists one size at two refresh rates.
+		Resolution[] device = Screen.resolutions;
+		Screen.resolutions = new[] { new Resolution { width = 1280, height = 720 }, new Resolution { width = 1280, height = 720 }, new Resolution { width = 1600, height = 900 } };
+		try
+		{
+			menu = Play.Start("loading");
+			menu.Do("click Settings");
+			foreach (string expected in new[] { "1280x720", "1600x900", "1280x720", "1280x720", "1600x900" })
+			{
+				menu.Do("click Resolution");
+				Assert.Equal(expected, Label("resolution"));
+			}
+		}
+		finally { Screen.resolutions = device; }
 	}
 
 	[Fact]
@@ -74,5 +89,10 @@ public class MenuTests
 		string[] lines = Session.Find("creditsPanel/credits", false).GetComponent<UILabel>().text.Trim().Split('\n');
 		Assert.Equal(new[] { "Anna Bell", "Marek Dab", "Tom Reed" }, lines[^3..]);
 		Assert.Equal("Backers", lines[^4]);
+
+		getCredits credits = Session.Find("creditsPanel/credits", false).GetComponent<getCredits>();
+		credits.CreditsFile = new TextAsset("<?xml version=\"1.0\"?><credits LgColor=\"1, 0.5, 0\"><backer>Zoe</backer><line>Team</line><backer>Al</backer><line>Jan</line></credits>");
+		Kit.ContextMenu(credits, "NewCredits");
+		Assert.Equal(new[] { "Team", "Jan", "Al", "Zoe" }, credits.GetComponent<UILabel>().text.Trim().Split('\n'));
 	}
 }

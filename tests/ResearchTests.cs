@@ -83,6 +83,29 @@ public class ResearchTests
 	}
 
 	[Fact]
+	public void TheRemainingMonthsCountTheLastShorterTurn()
+	{
+		Session game = HireAndOpenResearch(2);
+		GameState.instance.researches[0].researchDone = true;
+		foreach (WorkersGeneration.Engineer e in WorkersGeneration.instance.hiredEngineers) e.skill = 3;
+		game.Do("click ROCKET_PROPULSION/1");
+		game.Do("click Engineers up");
+		game.Do("click Engineers up");
+		// 10 man-hours at 3 a turn: 4 turns, the last one shorter.
+		Assert.Contains("research_state: Remaining: 4 months", game.Do("click Start research"));
+		game.Do("click Close research");
+		int turns = 0;
+		while (!GameState.instance.researches[1].researchDone)
+		{
+			game.Do("click End turn");
+			game.Do("wait 33");
+			game.Do("click Close summary");
+			turns++;
+		}
+		Assert.Equal(4, turns);
+	}
+
+	[Fact]
 	public void TheTreeGivesAChainWithinADepartmentItsColumns()
 	{
 		HireAndOpenResearch(0);

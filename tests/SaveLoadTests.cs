@@ -48,6 +48,25 @@ public class SaveLoadTests
 	}
 
 	[Fact]
+	public void AGameSavedInFebruaryGoesOnInMarchAfterItsLoad()
+	{
+		Session game = Play.NewGame(5);
+		game.Do("key Escape");
+		for (int i = 0; i < 7; i++) EndTurn(game);
+		game.Do("key Escape");
+		Assert.Contains("Game saved.", game.Do("click Save game"));
+		game.Do("quit");
+
+		Session again = Play.Start("loading", keepPrefs: true);
+		again.Do("click Load game");
+		again.Do("wait 2");
+		Assert.Contains("timeline/date: FEB - 2014", again.Do("click Start"));
+		again.Do("key Escape");
+		again.Do("click End turn");
+		Assert.Contains("timeline/date: MAR - 2014", again.Do("wait 33"));
+	}
+
+	[Fact]
 	public void TheSerializerKeepsMarkedFieldsListsAndSceneReferences()
 	{
 		Play.NewGame();

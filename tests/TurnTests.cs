@@ -25,6 +25,11 @@ public class TurnTests
 		Assert.Contains("UI Root/mainGUI/timeline/date: AUG - 2013", screen);
 		Assert.Contains("shown: UI Root/summaryPanel", screen);
 		Assert.Equal(1, GameState.instance.TurnCount());
+
+		// The glow of the ending turn comes back at its own alpha each turn.
+		game.Do("click Close summary");
+		game.Do("click End turn");
+		Assert.Equal(1f, Session.Find("endTurnObject/glow").GetComponent<UISprite>().alpha);
 	}
 
 	[Fact]

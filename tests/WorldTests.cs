@@ -58,6 +58,15 @@ public class WorldTests
 		game.Do("wait 3");
 		Assert.True(Vector3.Distance(forward, camera.transform.forward) < 0.01f);
 		Assert.Equal(45, camera.fieldOfView, 1);
+
+		// From one building to another, the zoom out still heads back to the view it started from.
+		game.Do("click administration building");
+		game.Do("wait 3");
+		game.Do("click research & development");
+		game.Do("wait 3");
+		game.Do("click Close research");
+		game.Do("wait 1.2");
+		Assert.True(Vector3.Distance(forward, camera.transform.forward) < 0.01f);
 	}
 
 	[Fact]

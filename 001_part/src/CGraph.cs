@@ -73,6 +73,7 @@ public class CGraph : CObjectBase
 		// Clearing first means a reload replaces the graph instead of appending to it.
 		listOfNodes.Clear();
 		listOfLinks.Clear();
+		dictionaryOfNodes.Clear();
 
 		base.Load(hashtable);
 

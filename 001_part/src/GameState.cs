@@ -778,12 +778,11 @@ public class GameState : MonoBehaviour
 		int researchPoints = Mathf.RoundToInt(GetResearchPoints());
 		int conferencePrestige = GetConferencePrestigePoints();
 		int eventPrestige = GetEventsPrestigePoints();
-		// Count / 100 is integer division, and the later engeniersAmount/100 truncates again, so
-		// engineers add nothing unless there are 10000 or more.
+		// Count / 100 is integer division: a point for each 100 engineers.
 		int engeniersAmount = Mathf.RoundToInt(workersM.hiredEngineers.Count / 100);
 		int casultyNumber = Casualties();
 		// The casualty count and research points are computed above but do not enter this formula.
-		prestigeLabel.text = (Mathf.RoundToInt(turnCountForPrestige * programMultiplier/5 + missionPoints * 10+ 0.5f +1+ conferencePrestige + eventPrestige + engeniersAmount/100 )).ToString();
+		prestigeLabel.text = (Mathf.RoundToInt(turnCountForPrestige * programMultiplier/5 + missionPoints * 10+ 0.5f +1+ conferencePrestige + eventPrestige + engeniersAmount )).ToString();
 	}
 
 	public void AddConferencePrestige(int prestige)
@@ -908,10 +907,10 @@ public class GameState : MonoBehaviour
 	
 	public int turnsLeftToEnd(int researchNumber)
 	{
-		// This is integer division, so the turn count is truncated before RoundToInt sees it. For
-		// example, 250 hours left at 100 per turn gives 2. If manHourAssigned is 0, which happens
-		// while paused, it throws DivideByZeroException.
-		return Mathf.RoundToInt(researching[getFromResearchToResearching(researchNumber)].manHourLeft/researching[getFromResearchToResearching(researchNumber)].manHourAssigned);
+		// Rounded up, as a last turn with fewer hours left is still a turn: 250 hours left at 100
+		// per turn gives 3. A paused research has no hours assigned and so no end; callers show
+		// it as paused instead.
+		return Mathf.CeilToInt((float)researching[getFromResearchToResearching(researchNumber)].manHourLeft/researching[getFromResearchToResearching(researchNumber)].manHourAssigned);
 	}
 
 	public bool isResearching(int researchNumber)
@@ -1252,11 +1251,12 @@ public class GameState : MonoBehaviour
 	
 	public void endDeposit()
 	{
-        // The accrued interest is paid in proportion to the turns elapsed, and the per-turn share
-        // uses integer division. For example, 1000 to 1050 over 4 turns with 2 elapsed gives 1000
-        // + 12*2 = 1024. If dueDate is 0 this throws DivideByZeroException.
-        Income(Mathf.RoundToInt(bankDeposit.amount + (((bankDeposit.amountAfterDeposit - bankDeposit.amount)/bankDeposit.dueDate) * (bankDeposit.dueDate - (bankDeposit.endLoan - TurnCount())))), 19);
-        Debug.Log(Mathf.RoundToInt(bankDeposit.amount + (((bankDeposit.amountAfterDeposit - bankDeposit.amount) / bankDeposit.dueDate) * (bankDeposit.dueDate - (bankDeposit.endLoan - TurnCount())))));
+        // The accrued interest is paid in proportion to the turns elapsed, multiplied before the
+        // integer division, so the full term pays it all. For example, 1000 to 1050 over 4 turns
+        // with 2 elapsed gives 1000 + 50*2/4 = 1025. If dueDate is 0 this throws
+        // DivideByZeroException.
+        Income(Mathf.RoundToInt(bankDeposit.amount + (((bankDeposit.amountAfterDeposit - bankDeposit.amount) * (bankDeposit.dueDate - (bankDeposit.endLoan - TurnCount()))) / bankDeposit.dueDate)), 19);
+        Debug.Log(Mathf.RoundToInt(bankDeposit.amount + (((bankDeposit.amountAfterDeposit - bankDeposit.amount) * (bankDeposit.dueDate - (bankDeposit.endLoan - TurnCount()))) / bankDeposit.dueDate)));
 		bankDeposit.amount = 0;
 		bankDeposit.amountAfterDeposit = 0;
 		bankDeposit.dueDate = 0;
@@ -1394,6 +1394,8 @@ public class GameState : MonoBehaviour
 			// are never removed, so the list keeps growing.
 			if (a.endTime == TurnCount())
 			{
+				// Off first, so an object left active by an earlier event starts again (OnEnable).
+				a.eventObject.SetActive(false);
 				a.eventObject.SetActive(true);
 				NGUIManager.GetInstance().StartEvent();
 				eventCollider.SetActive(true);

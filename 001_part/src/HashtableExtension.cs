@@ -105,7 +105,7 @@ public static class HashtableExtension
 
 			if (attributeValue == null)
 			{
-				Debug.LogWarning("String key failed to parse: " + attributeValue);
+				Debug.LogWarning("String key failed to parse: " + key);
 			}
 
 			return attributeValue;

@@ -106,6 +106,8 @@ public class NGUIAssemblyManager : MonoBehaviour {
 		m_reliabilityLabel.text = "0";
 		m_reliabilityTotal = 0;
 		m_choosenPartsCount = 0;
+		m_engineersCounter.text = "0";
+		m_assignedEngineersToObject = 0;
 		checkRequirements ();
 		getDepartment(m_buildingID);
 
@@ -304,17 +306,15 @@ public class NGUIAssemblyManager : MonoBehaviour {
 				summ +=  int.Parse(m_assignedParts[i].partObj.transform.FindChild("label_quality").GetComponent<UILabel>().text.Replace("%", string.Empty));
 			}
 		}
-		// Integer division before rounding: a sum of 250 gives 62, so the total always divides by
-		// 4 whatever the number of parts.
-		m_reliabilityTotal = Mathf.RoundToInt(summ/4);
+		// The average over the building's departments: 240 over 3 departments gives 80.
+		m_reliabilityTotal = Mathf.RoundToInt((float)summ/m_assignedParts.Count);
 		m_reliabilityLabel.text = m_reliabilityTotal.ToString();
 	}
 
 	//Mount object
 	public void mountObject() {
-		// Exactly 10 engineers are passed here, matching the more than 9 needed to show the mount
-		// button.
-		GameState.instance.assignEngineersToWork (10, -2, 1); 
+		// The engineers on the counter, at least the 10 needed to show the mount button.
+		GameState.instance.assignEngineersToWork (m_assignedEngineersToObject, -2, 1); 
 		m_satellite = true;
 		//reset all
 		m_reliabilityLabel.text = "0";

@@ -37,9 +37,8 @@ public class NGUIBank_Manager : MonoBehaviour {
 		//deposit
 		label[6].text = GameState.instance.bankDeposit.amount.ToString();
 		label[7].text = GameState.instance.bankDeposit.amountAfterDeposit.ToString();
-		// Months left on the deposit. Abs keeps the figure non-negative once the end turn has
-		// passed.
-		label[8].text = Mathf.Abs(GameState.instance.bankDeposit.endLoan - GameState.instance.TurnCount()).ToString();
+		// Months left on the deposit, shown as 0 rather than negative once the end turn has passed.
+		label[8].text = Mathf.Max(0, GameState.instance.bankDeposit.endLoan - GameState.instance.TurnCount()).ToString();
 		label[9].text = "9";
 		label[10].text = monthsDeposit.ToString();
 		label[11].text = amountDeposit.ToString();

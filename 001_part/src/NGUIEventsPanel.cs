@@ -192,9 +192,9 @@ public class NGUIEventsPanel : MonoBehaviour
         for (int i = 0; i < lable_effect.Length; i++)
         {
           
-            // Effect slots beyond the answer's effect count are hidden. Only the label is hidden;
-            // the icon keeps its previous state.
-            if (i < RandomEventsManager.instance.eventsToShow[0].answers[0].effects.Length)
+            // Effect slots beyond the answer's effect count, or all of them for an event with no
+            // answer, are hidden: the label and the icon.
+            if (RandomEventsManager.instance.eventsToShow[0].answers.Length > 0 && i < RandomEventsManager.instance.eventsToShow[0].answers[0].effects.Length)
             {
                 // Type 0 effects are shown as an icon with a number. int.Parse throws if the value
                 // is not an integer. Positive values get a "+" prefix, e.g. "5" becomes "+5". Zero
@@ -230,6 +230,7 @@ public class NGUIEventsPanel : MonoBehaviour
             else
             {
                 NGUITools.SetActive(lable_effect[i].gameObject, false);
+                NGUITools.SetActive(icon_effect[i].gameObject, false);
             }
 
         }
@@ -302,6 +303,7 @@ public class NGUIEventsPanel : MonoBehaviour
                     else
                     {
                         NGUITools.SetActive(lable_effect[i].gameObject, false);
+                        NGUITools.SetActive(icon_effect[i].gameObject, false);
                     }
                     
                    
@@ -310,6 +312,7 @@ public class NGUIEventsPanel : MonoBehaviour
             else
             {
                 NGUITools.SetActive(lable_effect[i].gameObject, false);
+                NGUITools.SetActive(icon_effect[i].gameObject, false);
             }
 
         }

@@ -151,13 +151,13 @@ public class NGUIManager : MonoBehaviour {
 		// Inspector toggles that fire the event delegates once, then reset themselves.
 		if(debugIsEventActive)
 		{
-			EventStart();
+			if(EventStart != null) EventStart();
 			debugIsEventActive = false;
 		}
 
 		if(debugIsEventEnd)
 		{
-			EventEnd();
+			if(EventEnd != null) EventEnd();
 			debugIsEventEnd = false;
 		}
 

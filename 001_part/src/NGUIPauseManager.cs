@@ -200,14 +200,13 @@ public class NGUIPauseManager : MonoBehaviour
     #region CurrentSettingsChange
     public void ResolutionButton()
     {
-        // Advances through Screen.resolutions. When the label comes back to resolutions[0], k
-        // resets to 1, so the next press shows resolutions[1].
+        // Advances through Screen.resolutions. Once k-1 runs past the end, getResolution falls
+        // back to resolutions[0] and k resets to 1, so the next press shows resolutions[1]. With
+        // 3 resolutions, k=4 shows entry 0 and then wraps.
         k++;
         settingsLabel[0].text = getResolution(k);
 
-        // This relies on getResolution falling back to resolutions[0] once k-1 runs past the end.
-        // With 3 resolutions, k=4 shows entry 0 and then wraps.
-        if (settingsLabel[0].text == resolutions[0].width + "x" + resolutions[0].height)
+        if (k > resolutions.Length)
             k = 1;
     }
 

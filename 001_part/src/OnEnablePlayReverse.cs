@@ -7,7 +7,7 @@ public class OnEnablePlayReverse : MonoBehaviour {
 	private float alpha;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
 		// Captured once, so each later enable restores the sprite's starting alpha.
 		alpha = tween.gameObject.GetComponent<UISprite>().alpha;
 	}

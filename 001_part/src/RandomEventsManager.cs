@@ -337,10 +337,9 @@ public class RandomEventsManager : MonoBehaviour
 				tempProbabilities[j] = activeEvents[j].probability;
 			}
 			
-			// The roll lies in 0..total-1 and 0 is lifted to 1, so the first event's range is
-			// 1..p0. Example: probabilities 3 and 5 give total 8; a roll of 0 to 3 picks the first
-			// event and 4 to 7 picks the second.
-			int randomRoll = (int)(UnityEngine.Random.value * totalProbabilities);
+			// The roll lies in 1..total, so the first event's range is 1..p0. Example: probabilities
+			// 3 and 5 give total 8; a roll of 1 to 3 picks the first event and 4 to 8 the second.
+			int randomRoll = UnityEngine.Random.Range(1, totalProbabilities + 1);
 			if (randomRoll == 0)
 					randomRoll = 1;
 			//elegir el rango de acuerdo ar num random que salio entre q la cantidad de probabilities y el temporal
@@ -386,11 +385,13 @@ public class RandomEventsManager : MonoBehaviour
 	
 	public void CheckEffectsAutomatic()
 	{
+		// An answer that an earlier event left set, and that this event does not have, falls back
+		// to 0; an event with no answer has no effects.
 		int selectedAnswer = 0;
-		if (this.selectedAnswer != -1)
+		if (this.selectedAnswer != -1 && this.selectedAnswer < eventsToShow[0].answers.Length)
 			selectedAnswer = this.selectedAnswer;
 		
-		for (int j = 0; j < eventsToShow[0].answers[selectedAnswer].effects.Length; j++)
+		for (int j = 0; eventsToShow[0].answers.Length > 0 && j < eventsToShow[0].answers[selectedAnswer].effects.Length; j++)
 		{
 			// Effects are applied only for events that have a single answer, which need no
 			// choice from the player.
@@ -588,6 +589,7 @@ public class RandomEventsManager : MonoBehaviour
 	}
 	void costsEffect(int i , int j, int answerID)
 	{
+		int plainCost;
 		// Walks the effect IDs from last to first.
 		for (int id = eventsToShow[i].answers[answerID].effects[j].effectID.Length-1; id >= 0; id--)
 		{
@@ -662,6 +664,11 @@ public class RandomEventsManager : MonoBehaviour
 					
 				}
 				
+				// A plain number is the cost itself; an empty value takes it from the first effect ID.
+				else if (int.TryParse(eventsToShow[i].answers[answerID].effects[j].effectID[id].effect, out plainCost))
+				{
+					GameState.instance.Cost(plainCost, 8);
+				}
 				else if (eventsToShow[i].answers[answerID].effects[j].effectID[id].effect.Length == 0)
 				{
 					GameState.instance.Cost(int.Parse(eventsToShow[i].answers[answerID].effects[j].effectID[0].effect), 8);

@@ -195,9 +195,9 @@ public class RocketLaunch : MonoBehaviour {
 
         this.explosionObject.SetActive(false);
 
-        // Cancels a pending turnOffExplosion from an earlier explosion, so it cannot hide a new
-        // one part way through.
-        this.CancelInvoke("turnOffExplosion");
+        // Cancels the pending steps of an earlier launch or explosion, so none of them can change
+        // a new one part way through.
+        this.CancelInvoke();
 
         for (int i = 0; i < preStartSteam.Length; i++)
             preStartSteam[i].SetActive(false);

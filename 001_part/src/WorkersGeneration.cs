@@ -126,9 +126,9 @@ public class WorkersGeneration : MonoBehaviour {
 			temp = UnityEngine.Random.Range(0, 101);
 
 			if (temp <= 80) {
-				// The uppercased key must match a country attribute in the XML, or the lookup
-				// below returns null; engineers use the key without ToUpper.
-				tempEmployee.country = defaultCountry.ToUpper();
+				// The key as written in the XML, as engineers use it; it is uppercased after the
+				// lookup below.
+				tempEmployee.country = defaultCountry;
 			} else {
 				temp = UnityEngine.Random.Range(0, countriesWithoutDefault.Count);
 				tempEmployee.country = countriesWithoutDefault[temp];
@@ -163,10 +163,9 @@ public class WorkersGeneration : MonoBehaviour {
 
 			float percentageBonus = 0;
 
-			// Age exactly 40 falls through to the 0.15 bonus, the same as ages 50 and over.
 			if (tempEmployee.age < 40) {
 				percentageBonus = 0.02f;
-			} else if (tempEmployee.age > 40 && tempEmployee.age < 50) {
+			} else if (tempEmployee.age >= 40 && tempEmployee.age < 50) {
 				percentageBonus = 0.08f;
 			} else {
 				percentageBonus = 0.15f;

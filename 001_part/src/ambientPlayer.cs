@@ -16,9 +16,8 @@ public class ambientPlayer : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// This fires only once playback time reaches the clip length, so no check for whether the
-		// audio is playing is used.
-		if (audio.clip.length - audio.time <= 0) {
+		// A clip that has played to its end is no longer playing: the other one starts.
+		if (!audio.isPlaying) {
 			if(i == 0) {
 				i++;
 			} else {

@@ -167,6 +167,10 @@ public class cameraMovement : MonoBehaviour {
 	/// </summary>
 	public void offVision() {
 		if (rocketScript.rocketLaunched) {
+			// The next launch schedules its own timers again.
+			CancelInvoke("onAir");
+			CancelInvoke("offVision");
+			once = true;
 			air = false;
 			launchZoom = false;
 			rocketScript.rocketLaunched = false;
@@ -186,8 +190,10 @@ public class cameraMovement : MonoBehaviour {
 		slerpVar = 0;
 		slerpVar2 = 0;
 
-		// Stores the current rotation as the pose that ZoomOut lerps back to.
-		rot = transform.rotation;
+		// Stores the current rotation as the pose that ZoomOut lerps back to; a zoom from a zoom
+		// keeps the pose it started from.
+		if (!zoom && !zoomOut)
+			rot = transform.rotation;
 		zoom = true;
 	}
 

@@ -53,19 +53,19 @@ public class getCredits : MonoBehaviour {
 		string[] colArray;
 		
 		if (root.HasAttribute("LgColor")) {
-				// The separator set is ',' and ' ', so "1, 0.5, 0" also yields empty pieces;
+				// The separator set is ',' and ' ', and the empty pieces of "1, 0.5, 0" are dropped;
 				// float.Parse is culture-dependent.
-				colArray = root.Attributes["LgColor"].Value.Split( ", ".ToCharArray() );
+				colArray = root.Attributes["LgColor"].Value.Split( ", ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries );
 		  		LargeColor = new Color(float.Parse(colArray[0]), float.Parse(colArray[1]), float.Parse(colArray[2]));
 		}
 		
 		if (root.HasAttribute("MdColor")) {
-				colArray = root.Attributes["MdColor"].Value.Split( ", ".ToCharArray() );
+				colArray = root.Attributes["MdColor"].Value.Split( ", ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries );
 		  		MediumColor = new Color(float.Parse(colArray[0]), float.Parse(colArray[1]), float.Parse(colArray[2]));
 		}
 		
 		if (root.HasAttribute("SmColor")) {
-				colArray = root.Attributes["SmColor"].Value.Split( ", ".ToCharArray() );
+				colArray = root.Attributes["SmColor"].Value.Split( ", ".ToCharArray(), System.StringSplitOptions.RemoveEmptyEntries );
 		  		SmallColor = new Color(float.Parse(colArray[0]), float.Parse(colArray[1]), float.Parse(colArray[2]));
 		}
 			  	
@@ -86,7 +86,9 @@ public class getCredits : MonoBehaviour {
 				if (nodes[i].InnerText != null && nodes[i].Name == "backer") {
 					this.backers.Add(nodes[i].InnerText);
 				} else {
-					Credits[i].Text = nodes[i].InnerText;
+					// Other entries close up ahead of the backers read so far; the backers fill the
+					// last slots below.
+					Credits[i - backers.Count].Text = nodes[i].InnerText;
 				}
 			}
 		

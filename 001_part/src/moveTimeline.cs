@@ -48,11 +48,12 @@ public class moveTimeline : MonoBehaviour {
 	
 	IEnumerator moveMonths(){
 		int temp;
-		// Offset in months from July 2013, e.g. Sep 2014 gives 2 + 12 = 14 steps.
+		// Offset in months from July 2013, e.g. Sep 2014 gives 2 + 12 = 14 steps and Feb 2014
+		// gives -5 + 12 = 7.
 		if(dateVar.month >= 7){
 			temp = dateVar.month - 7 + 12 * (dateVar.year - 2013);
 		} else {
-			temp = 7 - dateVar.month + 12 * (dateVar.year - 2013);
+			temp = dateVar.month - 7 + 12 * (dateVar.year - 2013);
 		}
 		for(int i = 0; i < temp; i++){
 			// Each step moves the first tile to x=1178 at the end and shifts every tile 200 left.

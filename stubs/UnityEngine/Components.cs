@@ -139,13 +139,13 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		float playedAt;
-		public bool isPlaying { get; private set; }
+		bool playing;
 
-		/// <summary>Seconds played of the clip: game time since Play, up to the clip's length.</summary>
-		public float time { get { return isPlaying && clip != null ? Mathf.Min(Time.time - playedAt, clip.length) : 0f; } }
+		/// <summary>From Play until Stop, or until the clip's length of game time has passed: a source that does not loop stops at the clip's end.</summary>
+		public bool isPlaying { get { return playing && clip != null && Time.time - playedAt < clip.length; } }
 
-		public void Play() { isPlaying = true; playedAt = Time.time; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { playing = true; playedAt = Time.time; }
+		public void Stop() { playing = false; }
 	}
 
 	public class AudioListener : Behaviour { }
