@@ -1,6 +1,6 @@
 // Stand-in for the engine's built-in components and assets: Renderer, Material, Shader, Texture2D,
-// Animation (clips with a name and length; Play and Stop keep state), AudioSource (its time runs while
-// it plays), AudioClip, AudioListener, Rigidbody (forces change velocity), colliders (OnTriggerEnter
+// Animation (clips with a name and length; Play and Stop keep state), AudioSource (plays until its clip
+// ends), AudioClip, AudioListener, Rigidbody (forces change velocity), colliders (OnTriggerEnter
 // when bounds start to overlap), Camera (perspective or orthographic), Light, ParticleSystem,
 // GUITexture, GUIText. They keep the values set on them and draw, play and simulate nothing more.
 using System;
