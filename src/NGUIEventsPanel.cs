@@ -196,10 +196,10 @@ public class NGUIEventsPanel : MonoBehaviour
             // answer, are hidden: the label and the icon.
             if (RandomEventsManager.instance.eventsToShow[0].answers.Length > 0 && i < RandomEventsManager.instance.eventsToShow[0].answers[0].effects.Length)
             {
-                // Type 0 effects are shown as an icon with a number. int.Parse throws if the value
-                // is not an integer. Positive values get a "+" prefix, e.g. "5" becomes "+5". Zero
-                // and negative values are shown as stored.
-                if (RandomEventsManager.instance.eventsToShow[0].answers[0].effects[i].type == 0)
+                // Prestige effects are shown as an icon with a number. int.Parse throws if the
+                // value is not an integer. Positive values get a "+" prefix, e.g. "5" becomes "+5".
+                // Zero and negative values are shown as stored.
+                if (RandomEventsManager.instance.eventsToShow[0].answers[0].effects[i].type == (int)RandomEventsManager.EffectType.PRESITGE)
                 {
 
                     NGUITools.SetActive(lable_effect[i].gameObject, false);
@@ -266,7 +266,7 @@ public class NGUIEventsPanel : MonoBehaviour
 
             if (i < RandomEventsManager.instance.eventsToShow[0].answers[selectedAnswer].effects.Length)
             {
-                if (RandomEventsManager.instance.eventsToShow[0].answers[selectedAnswer].effects[i].type == 0)
+                if (RandomEventsManager.instance.eventsToShow[0].answers[selectedAnswer].effects[i].type == (int)RandomEventsManager.EffectType.PRESITGE)
                 {
 
                     NGUITools.SetActive(lable_effect[i].gameObject, false);

@@ -300,8 +300,7 @@ public class RandomEventsManager : MonoBehaviour
 	
 	public string getGeneratedDataIndex(int index)
 	{
-		string temp = generatedData[index];
-		return temp;
+		return generatedData[index];
 	}
 	
 	
