@@ -324,13 +324,13 @@ public class NGUIConferenceManager : MonoBehaviour {
         if (panels[0].activeSelf) {
                 selectedQuestions[0] = 0;
                 selectedQuestions[1] = 1;
-                int b = 0;
+                int picked = 0;
                 for (int i = 0; i < clickedButton.Length; i++) {
-                    if (clickedButton[i] && b < 3) {
+                    if (clickedButton[i] && picked < 3) {
                         // Button i stands for drawnQuestions index 2+i, because the buttons cover
                         // the drawn topics from index 2 onward.
-                        selectedQuestions[(2 + b)] = 2 + i;
-                        b++;
+                        selectedQuestions[(2 + picked)] = 2 + i;
+                        picked++;
                     }
                 }
                 for (int i = 0; i < 5; i++) {
@@ -372,17 +372,17 @@ public class NGUIConferenceManager : MonoBehaviour {
     {
 		
         int count = 0;
-		int t = UnityEngine.Random.Range(0, Language.instance.conferenceTopics.Count);
+		int topic = UnityEngine.Random.Range(0, Language.instance.conferenceTopics.Count);
 		if (this.drawnQuestions.Count == 0) {
-			this.drawnQuestions.Add(t);
+			this.drawnQuestions.Add(topic);
 		} else if (drawnQuestions.Count < 11) {
 			for (int j = 0; j < this.drawnQuestions.Count; j++) {
-				if (this.drawnQuestions[j] == t && this.drawnQuestions.Count < 11) {
+				if (this.drawnQuestions[j] == topic && this.drawnQuestions.Count < 11) {
 					count++;
 				} 
 			}
 			if (count == 0) {
-				this.drawnQuestions.Add(t); 
+				this.drawnQuestions.Add(topic); 
 			} else {
 				this.draw(i);
 			}
@@ -569,7 +569,7 @@ public class NGUIConferenceManager : MonoBehaviour {
     public void pauseTime(){
         // Each question gets a 1/questionCountTemp slice of the bar. With 4 questions and a fill
         // of 1.0, the bound is 0.75.
-        timerBars[0].fillAmount = timerBars[1].fillAmount - (1 * 1e-0f / questionCountTemp);
+        timerBars[0].fillAmount = timerBars[1].fillAmount - (1f / questionCountTemp);
         timerOn = false;
         timeFromStart = timerBars[1].fillAmount;
     }
@@ -578,10 +578,10 @@ public class NGUIConferenceManager : MonoBehaviour {
 		// Refills the bar only before the first question of a conference.
 		if (questionsCount == 5 && firstConference) {
 			timerBars[1].fillAmount = 1f;
-			timerBars[0].fillAmount = timerBars[1].fillAmount - (1 * 1e-0f / questionCountTemp);
+			timerBars[0].fillAmount = timerBars[1].fillAmount - (1f / questionCountTemp);
 		} else if (questionsCount == 4 && !firstConference) {
 			timerBars[1].fillAmount = 1f;
-			timerBars[0].fillAmount = timerBars[1].fillAmount - (1 * 1e-0f / questionCountTemp);
+			timerBars[0].fillAmount = timerBars[1].fillAmount - (1f / questionCountTemp);
 		}
         timerOn = true;
     }
