@@ -47,15 +47,10 @@ public class moveTimeline : MonoBehaviour {
 	}
 	
 	IEnumerator moveMonths(){
-		int temp;
 		// Offset in months from July 2013, e.g. Sep 2014 gives 2 + 12 = 14 steps and Feb 2014
 		// gives -5 + 12 = 7.
-		if(dateVar.month >= 7){
-			temp = dateVar.month - 7 + 12 * (dateVar.year - 2013);
-		} else {
-			temp = dateVar.month - 7 + 12 * (dateVar.year - 2013);
-		}
-		for(int i = 0; i < temp; i++){
+		int steps = dateVar.month - 7 + 12 * (dateVar.year - 2013);
+		for(int i = 0; i < steps; i++){
 			// Each step moves the first tile to x=1178 at the end and shifts every tile 200 left.
 			months[0].transform.localPosition = new Vector3(1178, months[0].transform.localPosition.y, months[0].transform.localPosition.z);
 			months.Add(months[0]);
