@@ -278,10 +278,10 @@ public class NGUIAssemblyManager : MonoBehaviour {
 
 	//button on press
 	public void addEngineer() {
-		int avlb = GameState.instance.getAvailableWorkers();
+		int available = GameState.instance.getAvailableWorkers();
 		int count = int.Parse(m_engineersCounter.text);
 		// The count can never go above the available workers.
-		if (avlb > 0 && count <avlb ) {
+		if (available > 0 && count <available ) {
 			m_engineersCounter.text = (count+1).ToString();
 			m_assignedEngineersToObject = count+1;
 		}
@@ -299,15 +299,15 @@ public class NGUIAssemblyManager : MonoBehaviour {
 	}
 
 	private void calculateReliability() {
-		int summ = 0;
+		int sum = 0;
 		for (int i = 0; i < m_assignedParts.Count; i++)
 		{
 			if (m_assignedParts[i].partObj) {
-				summ +=  int.Parse(m_assignedParts[i].partObj.transform.FindChild("label_quality").GetComponent<UILabel>().text.Replace("%", string.Empty));
+				sum +=  int.Parse(m_assignedParts[i].partObj.transform.FindChild("label_quality").GetComponent<UILabel>().text.Replace("%", string.Empty));
 			}
 		}
 		// The average over the building's departments: 240 over 3 departments gives 80.
-		m_reliabilityTotal = Mathf.RoundToInt((float)summ/m_assignedParts.Count);
+		m_reliabilityTotal = Mathf.RoundToInt((float)sum/m_assignedParts.Count);
 		m_reliabilityLabel.text = m_reliabilityTotal.ToString();
 	}
 
