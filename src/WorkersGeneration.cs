@@ -178,7 +178,7 @@ public class WorkersGeneration : MonoBehaviour {
 			projectManagersTemp[i] = tempEmployee;
 		}
 		
-		ProjectManager temper = new ProjectManager();
+		ProjectManager swap = new ProjectManager();
 		
 		// A bubble sort, ascending by total skill, so the lowest totals end up at the start of the
 		// array.
@@ -188,9 +188,9 @@ public class WorkersGeneration : MonoBehaviour {
 			{
 				if (projectManagersTemp[j].administration + projectManagersTemp[j].engineering + projectManagersTemp[j].finance > projectManagersTemp[j+1].administration + projectManagersTemp[j+1].engineering + projectManagersTemp[j+1].finance)
 				{
-					temper = projectManagersTemp[j];
+					swap = projectManagersTemp[j];
 					projectManagersTemp[j] = projectManagersTemp[j+1];
-					projectManagersTemp[j+1] = temper;
+					projectManagersTemp[j+1] = swap;
 				}
 			}
 		}
@@ -199,19 +199,19 @@ public class WorkersGeneration : MonoBehaviour {
 		// sorted entries, up to 9 of them, and random slots are then overwritten. This needs
 		// projectManagers to already hold at least 20 entries.
 		if (yearCut) {
-			int tMP = 0;
+			int refilled = 0;
 			
 			for (int i = 0; i < 20; i++) {
 				if (projectManagers[i].salary == 0) {
-					if (tMP < 9) {
-						projectManagers[i] = projectManagersTemp[tMP];
-						tMP++;
+					if (refilled < 9) {
+						projectManagers[i] = projectManagersTemp[refilled];
+						refilled++;
 					}
 				}
 			}
 			
-			if (tMP < 9) {
-				for (int i = tMP; i < 10; i++) {
+			if (refilled < 9) {
+				for (int i = refilled; i < 10; i++) {
 					temp = UnityEngine.Random.Range(0, 20);
 					// When i reaches 9, this reads index 12, so numberOfWorkers must be at least
 					// 13 on this path.
