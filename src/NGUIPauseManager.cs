@@ -44,10 +44,10 @@ public class NGUIPauseManager : MonoBehaviour
     public static NGUIPauseManager instance;
 
     /// <summary>
-    /// Position in the resolutions list used by ResolutionButton. Index k maps to resolutions[k-1],
+    /// Position in the resolutions list used by ResolutionButton. Index i maps to resolutions[i-1],
     /// so 1 is the first entry.
     /// </summary>
-    int k = 1;
+    int resolutionIndex = 1;
     /// <summary>
     /// Gate checked before letting the preloaded scene activate. Nothing shown ever clears it.
     /// </summary>
@@ -200,14 +200,14 @@ public class NGUIPauseManager : MonoBehaviour
     #region CurrentSettingsChange
     public void ResolutionButton()
     {
-        // Advances through Screen.resolutions. Once k-1 runs past the end, getResolution falls
-        // back to resolutions[0] and k resets to 1, so the next press shows resolutions[1]. With
-        // 3 resolutions, k=4 shows entry 0 and then wraps.
-        k++;
-        settingsLabel[0].text = getResolution(k);
+        // Advances through Screen.resolutions. Once the index runs past the end, getResolution
+        // falls back to resolutions[0] and the index resets to 1, so the next press shows
+        // resolutions[1]. With 3 resolutions, index 4 shows entry 0 and then wraps.
+        resolutionIndex++;
+        settingsLabel[0].text = getResolution(resolutionIndex);
 
-        if (k > resolutions.Length)
-            k = 1;
+        if (resolutionIndex > resolutions.Length)
+            resolutionIndex = 1;
     }
 
     public void FullscreenButton()
