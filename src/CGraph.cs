@@ -164,11 +164,11 @@ public class CGraph : CObjectBase
 	/// </summary>
 	public void Save(string fileName)
 	{
-		Hashtable t = new Hashtable();
-		Save(t);
+		Hashtable table = new Hashtable();
+		Save(table);
 
 		System.IO.StreamWriter sw = new System.IO.StreamWriter(fileName);
-		sw.Write(JSON.JsonEncode(t));
+		sw.Write(JSON.JsonEncode(table));
 		sw.Close();
 	}
 

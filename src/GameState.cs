@@ -823,11 +823,11 @@ public class GameState : MonoBehaviour
 	//when research started
 	public void startResearch(int researchNumber, int workersCount)
 	{
-		researchInProgressC a = new researchInProgressC();
-		a.manHourLeft = researches[researchNumber].manHours;
-		a.researchNumber = researchNumber;
-		a.manHourAssigned = 0;
-		researching.Add(a);
+		researchInProgressC research = new researchInProgressC();
+		research.manHourLeft = researches[researchNumber].manHours;
+		research.researchNumber = researchNumber;
+		research.manHourAssigned = 0;
+		researching.Add(research);
 		// The entry is added before the man hours are computed, because totalManHourPerTurn reads
 		// researching by index to set AssignedProject. Reversing this order would index a missing
 		// element.
@@ -835,7 +835,7 @@ public class GameState : MonoBehaviour
 		Cost(researches[researchNumber].cost, 12);
 		// The started turn is set after Cost, on the same object already in the list. addNews
 		// later uses it to report the research duration.
-		a.researchStartedTurn = TurnCount();
+		research.researchStartedTurn = TurnCount();
 	}
 
 	public void resumeResearch(int researchingNumber, int workersCount)
@@ -1380,23 +1380,23 @@ public class GameState : MonoBehaviour
 
 	public void addSpecialEvent(int howMuchTimetoStart, GameObject eventObject)
 	{
-		specialEventC a = new specialEventC();
-		a.endTime = TurnCount() + howMuchTimetoStart;
-		a.eventObject = eventObject;
-		specialEvent.Add(a);
+		specialEventC pending = new specialEventC();
+		pending.endTime = TurnCount() + howMuchTimetoStart;
+		pending.eventObject = eventObject;
+		specialEvent.Add(pending);
 	}
 
 	public void checkIfSpecialEventStarts()
 	{
-		foreach (specialEventC a in specialEvent)
+		foreach (specialEventC pending in specialEvent)
 		{
 			// Equality is used, so an event fires only if this runs on that exact turn. Entries
 			// are never removed, so the list keeps growing.
-			if (a.endTime == TurnCount())
+			if (pending.endTime == TurnCount())
 			{
 				// Off first, so an object left active by an earlier event starts again (OnEnable).
-				a.eventObject.SetActive(false);
-				a.eventObject.SetActive(true);
+				pending.eventObject.SetActive(false);
+				pending.eventObject.SetActive(true);
 				NGUIManager.GetInstance().StartEvent();
 				eventCollider.SetActive(true);
 			}

@@ -200,22 +200,22 @@ public class NGUIManager : MonoBehaviour {
     /// </summary>
 	private void hideNotValidPanel()
 	{
-		// Walks activePanels from the most recently added. p equals validPanels.Count only when
-		// the panel matches none of them. Only the first such panel is hidden, and the back stack
-		// is popped once.
-		int p = 0;
+		// Walks activePanels from the most recently added. mismatches equals validPanels.Count only
+		// when the panel matches none of them. Only the first such panel is hidden, and the back
+		// stack is popped once.
+		int mismatches = 0;
 		for(int i = 0; i < activePanels.Count; i++)
 		{
-			p = 0;
+			mismatches = 0;
 			for(int j = 0; j <validPanels.Count; j++)
 			{
 				if(activePanels[activePanels.Count - 1 - i] != validPanels[j])
 				{
-					p = p + 1;
+					mismatches = mismatches + 1;
 				}
 			}
 
-			if(p == validPanels.Count)
+			if(mismatches == validPanels.Count)
 			{
 				hidePanel(activePanels[activePanels.Count - 1 - i]);
 				showPreviousPanel();

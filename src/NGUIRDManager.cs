@@ -325,7 +325,7 @@ public class NGUIRDManager : MonoBehaviour {
                             }
                             // Takes the first free row among 8 in the new column. If all 8 are
                             // taken, the old row is kept.
-                            bool[] mass = new bool[8];
+                            bool[] rowTaken = new bool[8];
                             foreach (researchArrayC item6 in researchArray)
                             {
                                 if (item3.id != item6.id && item3.column == item6.column)
@@ -336,16 +336,16 @@ public class NGUIRDManager : MonoBehaviour {
                                         {
                                             if (item6.row == k)
                                             {
-                                                mass[k] = true;
+                                                rowTaken[k] = true;
                                             }
                                         }
                                     }
                                 }
                                 
                             }
-                            for (int k = 0; k < mass.Length; k++)
+                            for (int k = 0; k < rowTaken.Length; k++)
                             {
-                                if (!mass[k])
+                                if (!rowTaken[k])
                                 {
                                     item3.row = k;
                                     break;

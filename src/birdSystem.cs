@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class birdSystem : MonoBehaviour {
 
-	int rand;
-	int rand1;
+	int startIndex;
+	int targetIndex;
 
 	public GameObject birds;
 
@@ -24,18 +24,18 @@ public class birdSystem : MonoBehaviour {
 	/// and 8 to 15 form the two groups, so startPosition needs 16 entries.
 	/// </summary>
 	void birdsFly() {
-		rand = Random.Range(0, 16);
+		startIndex = Random.Range(0, 16);
 
-		birds.transform.position = startPosition[rand].position;
+		birds.transform.position = startPosition[startIndex].position;
 
 		birds.particleSystem.Emit(Random.Range(15, 50));
 
-		if (rand > 7) {
-			rand1 = Random.Range(0, 8);
+		if (startIndex > 7) {
+			targetIndex = Random.Range(0, 8);
 		} else {
-			rand1 = Random.Range(8, 16);
+			targetIndex = Random.Range(8, 16);
 		}
 
-		birds.transform.LookAt(startPosition[rand1].transform);
+		birds.transform.LookAt(startPosition[targetIndex].transform);
 	}
 }
