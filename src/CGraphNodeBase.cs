@@ -12,12 +12,10 @@ public class CGraphNodeBase : CGraphObjectBase {
         if (hashtable.ContainsKey("x")) {
             // ToString lets a stored float or a string both parse; a missing key keeps the old
             // coordinate.
-            float x = float.Parse(hashtable["x"].ToString());
-            position.x = x;
+            position.x = float.Parse(hashtable["x"].ToString());
         }
         if (hashtable.ContainsKey("y")) {
-            float y = float.Parse(hashtable["y"].ToString());
-            position.y = y;
+            position.y = float.Parse(hashtable["y"].ToString());
         }
         // Hashtable returns null for a missing key, and as-string gives null for other types;
         // either way the linked object stays as it was.

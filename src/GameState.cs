@@ -679,8 +679,7 @@ public class GameState : MonoBehaviour
 		{
 			noSpaceMoney += toJoin[i];
 		}
-		int decimalMoney = int.Parse(noSpaceMoney);
-		return decimalMoney;
+		return int.Parse(noSpaceMoney);
 	}
 	
 	public void Cost(int cost, int costType)
@@ -775,13 +774,10 @@ public class GameState : MonoBehaviour
 		int turnCountForPrestige = (TurnCount()) + 1;
 		int programMultiplier = Mathf.RoundToInt(ProgramMultiplier());
         int missionPoints = GetMissionPoints();
-		int researchPoints = Mathf.RoundToInt(GetResearchPoints());
 		int conferencePrestige = GetConferencePrestigePoints();
 		int eventPrestige = GetEventsPrestigePoints();
 		// Count / 100 is integer division: a point for each 100 engineers.
 		int engeniersAmount = Mathf.RoundToInt(workersM.hiredEngineers.Count / 100);
-		int casultyNumber = Casualties();
-		// The casualty count and research points are computed above but do not enter this formula.
 		prestigeLabel.text = (Mathf.RoundToInt(turnCountForPrestige * programMultiplier/5 + missionPoints * 10+ 0.5f +1+ conferencePrestige + eventPrestige + engeniersAmount )).ToString();
 	}
 

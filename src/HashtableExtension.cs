@@ -133,8 +133,7 @@ public static class HashtableExtension
 			{
 				// Enum.Parse throws on an unknown name; only a missing or non-string value falls
 				// back to the default.
-				System.Enum e = System.Enum.Parse(defaultValue.GetType(), attributeValue) as System.Enum;
-				return e;
+				return System.Enum.Parse(defaultValue.GetType(), attributeValue) as System.Enum;
 			}
 			else
 			{

@@ -83,8 +83,6 @@ public class ProfileData : MonoBehaviour {
 	public void savaData()
 	{
 		saveMoney();
-		m_date = new moveTimeline.date();
-		// Replaces the value set on the line above.
 		m_date = moveTimeline.instance.getDateStruct();
 	}
 

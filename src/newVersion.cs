@@ -36,9 +36,6 @@ public class newVersion : MonoBehaviour {
 		XmlElement root = xmlDoc.FirstChild.NextSibling as XmlElement;
 		XmlNodeList nodes = root.ChildNodes;
 		
-		string col;
-		string[] colArray;
-		
 		for (int i = 0; i < nodes.Count; i++) {
 			changelogText += "- " + nodes[i].InnerText + "\n";
 		}

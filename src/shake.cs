@@ -18,7 +18,6 @@ public class shake : MonoBehaviour {
 	void shakeCam(){
 		// Each quaternion component is jittered by at most 0.2 * 0.2 = 0.04.
 		float				ROTATION_RANGE			= 0.2f;   				// radians to shake off the CameraTarget's rotation for a rotation effect.
-		float				SPEED					= 0.001f;
 			Quaternion			xQuaternion				= (new Quaternion
 			                                               (
 			originRotation.x + Random.Range (-ROTATION_RANGE, ROTATION_RANGE) * 0.2f,		//osk widziana
