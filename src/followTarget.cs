@@ -76,16 +76,16 @@ public class followTarget : MonoBehaviour {
 		bounds = NGUIMath.CalculateAbsoluteWidgetBounds(target.transform);
 	}
 	
-	public void showArrow (Vector3 offset, int rotation,Transform targetA, followTarget.type TypeName){
+	public void showArrow (Vector3 offset, int rotation,Transform arrowTarget, followTarget.type arrowType){
 		this.offsetVector = offset;
 		transform.rotation = Quaternion.identity;
         // Identity rotation is set first, so the z rotation is absolute and does not add up over
         // calls.
         transform.Rotate(new Vector3(this.transform.rotation.eulerAngles.x, this.transform.rotation.eulerAngles.y, rotation));
-        target = targetA;
+        target = arrowTarget;
         getBounds();
         startUpdatingArrow();
-        this.Type = TypeName;
+        this.Type = arrowType;
 	}
 	
 	void startUpdatingArrow(){
