@@ -460,13 +460,13 @@ public class RandomEventsManager : MonoBehaviour
 				if (tempEffectTab.id == 0)
 				{
 					//UI building
-					string building1 = GameState.instance.buildingStatus[UnityEngine.Random.Range(0, GameState.instance.buildingStatus.Count)].name;
-					string building2 = building1.ToUpper().Replace(' ', '_');
-					if (building2.Contains("&"))
-						building2 = building2.Replace("_&", string.Empty);
+					string buildingName = GameState.instance.buildingStatus[UnityEngine.Random.Range(0, GameState.instance.buildingStatus.Count)].name;
+					string buildingKey = buildingName.ToUpper().Replace(' ', '_');
+					if (buildingKey.Contains("&"))
+						buildingKey = buildingKey.Replace("_&", string.Empty);
 					
-					addData(building2, NGUIEventsPanel.instance.lable_answer[answerID]);
-					eventsToShow[i].answers[answerID].text = eventsToShow[i].answers[answerID].text.Replace("[BUILDING]",building1);
+					addData(buildingKey, NGUIEventsPanel.instance.lable_answer[answerID]);
+					eventsToShow[i].answers[answerID].text = eventsToShow[i].answers[answerID].text.Replace("[BUILDING]",buildingName);
 				}
 				if (tempEffectTab.id == 1)
 				{
@@ -522,10 +522,10 @@ public class RandomEventsManager : MonoBehaviour
 				}
 				if (tempEffectTab.id == 1)
 				{
-					int minval = int.Parse(tempEffectTab.effect);
+					int bannedTurns = int.Parse(tempEffectTab.effect);
 					// The effect value is stored as the engineer's banned value, and the engineer
 					// is marked busy.
-					WorkersGeneration.instance.hiredEngineers[randNum].banned = minval;
+					WorkersGeneration.instance.hiredEngineers[randNum].banned = bannedTurns;
 					WorkersGeneration.instance.hiredEngineers[randNum].busy = true;
 					// Assigned project 999 is skipped. For any other project, the current project
 					// is saved in PreviousProject and 900 is assigned in its place.
@@ -603,21 +603,21 @@ public class RandomEventsManager : MonoBehaviour
 					// Example: a chosen building with a monthly cost of 1000 is charged 500. The
 					// building name gets its first letter capitalised for the event text.
 					int random = UnityEngine.Random.Range(0, buildingBuilt.Count);
-					string tempValue = buildingBuilt[random].name;
+					string buildingName = buildingBuilt[random].name;
 					
 					int intTempCost = (int)(buildingBuilt[random].monthlyCost * 0.5f);
 					// Every cost in this method is charged with category 8.
 					GameState.instance.Cost(intTempCost, 8);
 					
-					tempValue = char.ToUpperInvariant(tempValue[0]) + tempValue.Substring(1);
-					string building2 = tempValue.ToUpper().Replace(' ', '_');
+					buildingName = char.ToUpperInvariant(buildingName[0]) + buildingName.Substring(1);
+					string buildingKey = buildingName.ToUpper().Replace(' ', '_');
 					
-					if (building2.Contains("&"))
-						building2 = building2.Replace("_&", string.Empty);
+					if (buildingKey.Contains("&"))
+						buildingKey = buildingKey.Replace("_&", string.Empty);
 					
-					addData(building2, NGUIEventsPanel.instance.label_description);
+					addData(buildingKey, NGUIEventsPanel.instance.label_description);
 					addData(intTempCost.ToString(), NGUIEventsPanel.instance.lable_effect[0]);
-					eventsToShow[i].text = eventsToShow[i].text.Replace("[BUILDING]",tempValue);
+					eventsToShow[i].text = eventsToShow[i].text.Replace("[BUILDING]",buildingName);
 					eventsToShow[i].answers[answerID].effects[0].text = 
 						eventsToShow[i].answers[answerID].effects[0].text.Replace("[X]",intTempCost.ToString());
 					
