@@ -854,7 +854,7 @@ public class GameState : MonoBehaviour
 				workersM.hiredEngineers[i].AssignedProject = 999;
 			}
 		}
-		AvailableEngineers();
+		BusyEngineersFirst();
 	}
 
 	public bool checkResearchAvailability(int researchNumber)
@@ -967,10 +967,9 @@ public class GameState : MonoBehaviour
 
 	/// <summary>
 	/// This reorders hiredEngineers so busy engineers come first, and it returns the number of busy
-	/// engineers, not the number of free ones. Callers that pick workers from index "busy count"
-	/// onward depend on this ordering.
+	/// engineers. Callers that pick workers from index "busy count" onward depend on this ordering.
 	/// </summary>
-	public int AvailableEngineers()
+	public int BusyEngineersFirst()
 	{
 		for (int i = 0; i < workersM.hiredEngineers.Count; i++)
 		{
@@ -999,15 +998,15 @@ public class GameState : MonoBehaviour
 
 	public int getAvailableWorkers()
 	{
-		// AvailableEngineers returns the busy count, so the difference here is the number of free
+		// BusyEngineersFirst returns the busy count, so the difference here is the number of free
 		// engineers. The list is also reordered as a side effect.
-		return(workersM.hiredEngineers.Count - AvailableEngineers());
+		return(workersM.hiredEngineers.Count - BusyEngineersFirst());
 	}
 
 	public float calculateTimeForResearch(int workersCount)
 	{
 		float modifier = 0;
-		int engineersBusy = AvailableEngineers();
+		int engineersBusy = BusyEngineersFirst();
 		for (int i = engineersBusy; i < engineersBusy + workersCount; i++)
 		{
 			float newModifier = workersM.hiredEngineers[i].modifier;
@@ -1022,7 +1021,7 @@ public class GameState : MonoBehaviour
 		float manHourPerTurn = 0;
 		// Engineers are taken starting at the first free slot. workersCount must not exceed the
 		// free engineers, or the index runs past the end of hiredEngineers.
-		int engineersBusy = AvailableEngineers();
+		int engineersBusy = BusyEngineersFirst();
 		for (int i = engineersBusy; i < engineersBusy + workersCount; i++)
 		{
 			float newModifier = workersM.hiredEngineers[i].modifier;
@@ -1045,7 +1044,7 @@ public class GameState : MonoBehaviour
 
 	public void assignEngineersToWork(int engineersAmount, int projectNumber, int projectTime)
 	{
-		int engineersBusy = AvailableEngineers();
+		int engineersBusy = BusyEngineersFirst();
 		for (int i = engineersBusy; i < engineersBusy + engineersAmount; i++)
 		{
 			workersM.hiredEngineers[i].busy = true;
@@ -1060,7 +1059,7 @@ public class GameState : MonoBehaviour
 
 	public void assignEngineersToWork(int engineersAmount, int projectNumber)
 	{
-		int engineersBusy = AvailableEngineers();
+		int engineersBusy = BusyEngineersFirst();
 		for (int i = engineersBusy; i < engineersBusy + engineersAmount; i++)
 		{
 			workersM.hiredEngineers[i].busy = true;
@@ -1136,7 +1135,7 @@ public class GameState : MonoBehaviour
 		}
 		// This restores the ordering of busy engineers first after some engineers have been
 		// released.
-		AvailableEngineers();
+		BusyEngineersFirst();
 	}
 
 	public void addNews(Language.researchC research, int engineersCount, int researchStartedTurn)
